@@ -11,7 +11,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
     internal class AdapterMessage : RawBuilderMessage
     {
         public AdapterMessage(IRawMessage rawMessage) :
-            base(default(Severity))
+            base(default(Libraries.VeosTypes.Severity))
         {
             Severity = MessageTools.ToOffSimMessageSeverity(rawMessage.Severity);
             MessageCode = rawMessage.MessageCode;
@@ -32,7 +32,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
         /// Same mapping for IMessage sources, field for field like the IRawMessage constructor.
         /// </summary>
         public AdapterMessage(IMessage rawMessage) :
-            base(default(Severity))
+            base(default(Libraries.VeosTypes.Severity))
         {
             Severity = MessageTools.ToOffSimMessageSeverity(rawMessage.Severity);
             MessageCode = rawMessage.MessageCode;

@@ -218,4 +218,20 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         CDD,
         PDUR
     }
+
+    public interface ICanIfInitConfiguration : IModuleContainer
+    {
+    }
+
+    public interface ICanIfPrivateConfiguration : IModuleContainer
+    {
+    }
+
+    public interface ICanIfPublicConfiguration : IModuleContainer
+    {
+    }
+
+    public interface ICanIfTransceiverDrvConfig : IModuleContainer
+    {
+    }
 }

@@ -40,4 +40,34 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         TestPoints,
         RawDataAccessPoints
     }
+
+    [DefinitionRef("/torneTec_Sim/Dap")]
+    public interface IDap : IModule
+    {
+        IContainers<IDapContext> DapContext { get; }
+    }
+
+    public interface IDapBlock : IModuleContainer
+    {
+        IContainers<IDapSignal> DapSignal { get; }
+    }
+
+    public interface IDapContext : IModuleContainer
+    {
+        EnumDapContextKind DapContextKind { get; set; }
+        IContainers<IDapGroup> DapGroup { get; }
+    }
+
+    public interface IDapGroup : IModuleContainer
+    {
+        IContainers<IDapBlock> DapBlock { get; }
+    }
+
+    public interface IDapSignal : IModuleContainer
+    {
+        EnumDapAccessMethod DapAccessMethod { get; set; }
+        long? DapArraySize { get; set; }
+        string DapInitValue { get; set; }
+        string DapUnit { get; set; }
+    }
 }

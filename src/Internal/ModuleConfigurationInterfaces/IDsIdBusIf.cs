@@ -22,4 +22,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         LIN,
         FlexRay
     }
+
+    [DefinitionRef("/torneTec_VEOS/DsIdBusIf")]
+    public interface IDsIdBusIf : IModule
+    {
+    }
 }

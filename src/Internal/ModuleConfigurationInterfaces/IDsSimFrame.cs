@@ -58,4 +58,81 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         DsSimFramePortTypeScalar,
         DsSimFramePortTypeVector
     }
+
+    [DefinitionRef("/torneTec_VEOS/DsSimFrame")]
+    public interface IDsSimFrame : IModule
+    {
+        IDsSimFrameGeneral DsSimFrameGeneral { get; }
+        IContainers<IDsSimFramePortDeclaration> DsSimFramePortDeclaration { get; }
+    }
+
+    public interface IDsSimFrameBasicSoftwareConfiguration : IModuleContainer
+    {
+        bool DsSimFrameCanIfAvailable { get; set; }
+        bool DsSimFrameDapAvailable { get; set; }
+        bool DsSimFrameIdBusIfAvailable { get; set; }
+        bool DsSimFrameOsAvailable { get; set; }
+        bool DsSimFrameSabAvailable { get; set; }
+        bool DsSimFrameSFMCAvailable { get; set; }
+        bool DsSimFrameXcpAvailable { get; set; }
+    }
+
+    public interface IDsSimFrameCustomFunction : IModuleContainer
+    {
+        string DsSimFrameFunctionName { get; set; }
+        EnumDsSimFrameLifecyclephase DsSimFrameLifecyclephase { get; set; }
+    }
+
+    public interface IDsSimFrameCustomFunctions : IModuleContainer
+    {
+        IContainers<IDsSimFrameCustomFunction> DsSimFrameCustomFunction { get; }
+    }
+
+    public interface IDsSimFrameGeneral : IModuleContainer
+    {
+        IDsSimFrameBasicSoftwareConfiguration DsSimFrameBasicSoftwareConfiguration { get; }
+        IContainers<IDsSimFrameCustomFunctions> DsSimFrameCustomFunctions { get; }
+        bool DsSimFrameDebugServiceEnabled { get; set; }
+        long DsSimFrameMessageBufferSize { get; set; }
+        bool DsSimFrameMessageServiceEnabled { get; set; }
+        long? DsSimFramePduBufferSize { get; set; }
+        IContainers<IDsSimFramePilSimulation> DsSimFramePilSimulation { get; }
+    }
+
+    public interface IDsSimFramePilSimulation : IModuleContainer
+    {
+        EnumDsSimFramePilSerialBaudRate DsSimFramePilSerialBaudRate { get; set; }
+        long DsSimFramePilSerialPortId { get; set; }
+        string DsSimFramePilTargetBoard { get; set; }
+    }
+
+    public interface IDsSimFramePortDeclaration : IModuleContainer
+    {
+        EnumDsSimFramePortCategory DsSimFramePortCategory { get; set; }
+        string DsSimFramePortDescription { get; set; }
+        EnumDsSimFramePortDirection DsSimFramePortDirection { get; set; }
+        long DsSimFramePortIndex { get; set; }
+        string DsSimFramePortOrigin { get; set; }
+        string DsSimFramePortOriginRef { get; set; }
+        IDsSimFramePortTypeSettings DsSimFramePortTypeSettings { get; }
+        string DsSimFramePortUnit { get; set; }
+    }
+
+    public interface IDsSimFramePortTypeScalar : IModuleContainer
+    {
+        double DsSimFramePortTypeScalarInitialValue { get; set; }
+    }
+
+    public interface IDsSimFramePortTypeSettings : IModuleContainer
+    {
+        EnumDsSimFramePortTypeSettings ChoiceDsSimFramePortTypeSettings { get; set; }
+        IContainers<IDsSimFramePortTypeScalar> DsSimFramePortTypeScalar { get; }
+        IContainers<IDsSimFramePortTypeVector> DsSimFramePortTypeVector { get; }
+    }
+
+    public interface IDsSimFramePortTypeVector : IModuleContainer
+    {
+        long? DsSimFramePortTypeVectorArraySize { get; set; }
+        IParameters<double> DsSimFramePortTypeVectorInitialValue { get; }
+    }
 }

@@ -74,4 +74,106 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         HundretMilliSeconds,
         OneSecond
     }
+
+    [DefinitionRef("/torneTec_VEOS/DsXCP")]
+    public interface IDsXCP : IModule
+    {
+        IDsXCPConfig DsXCPConfig { get; }
+        IContainers<IDsXcpEventChannel> DsXcpEventChannel { get; }
+        IContainers<IDsXcpServiceInstance> DsXcpServiceInstance { get; }
+    }
+
+    public interface IDsXCPCalibrationPage : IModuleContainer
+    {
+        bool DsXCPCalibrationPageCommands { get; set; }
+        bool DsXCPCalibrationPageCopying { get; set; }
+        bool DsXCPCalibrationPageDaqStimulation { get; set; }
+        bool DsXCPCalibrationPageFreezing { get; set; }
+        long DsXCPCalibrationPageMaximumSegment { get; set; }
+        bool DsXCPCalibrationPageSwitching { get; set; }
+    }
+
+    public interface IDsXCPChecksumConfig : IModuleContainer
+    {
+        long DsXCPChecksumBlockSize { get; set; }
+        EnumDsXCPChecksumType DsXCPChecksumType { get; set; }
+    }
+
+    public interface IDsXCPConfig : IModuleContainer
+    {
+        bool DsXCPBitModification { get; set; }
+        EnumDsXCPByteOrder DsXCPByteOrder { get; set; }
+        IDsXCPCalibrationPage DsXCPCalibrationPage { get; }
+        IContainers<IDsXCPChecksumConfig> DsXCPChecksumConfig { get; }
+        long DsXCPCommandInfoMaximumBlockSize { get; set; }
+        long DsXCPCommandInfoMinimumSequenceTime { get; set; }
+        bool DsXCPCommandModeBackground { get; set; }
+        long DsXCPDAQEntrySize { get; set; }
+        EnumDsXCPDAQEntrySizeGranularity DsXCPDAQEntrySizeGranularity { get; set; }
+        bool DsXCPDebug { get; set; }
+        bool DsXCPDisableService { get; set; }
+        bool DsXCPEnableMemoryProtection { get; set; }
+        bool DsXCPErrorCheck { get; set; }
+        bool DsXCPInfoCommandsDaq { get; set; }
+        bool DsXCPMasterBlockMode { get; set; }
+        bool DsXCPOverloadIndication { get; set; }
+        bool DsXCPPackageIdentificationOffSupported { get; set; }
+        bool DsXCPPrescalerSupported { get; set; }
+        bool DsXCPProtocolLayerDaqDtoBufferEnabled { get; set; }
+        IDsXCPResource DsXCPResource { get; }
+        bool DsXCPResumeMode { get; set; }
+        IContainers<IDsXCPSlaveIdentification> DsXCPSlaveIdentification { get; }
+        bool DsXCPSlaveBlockMode { get; set; }
+        bool DsXCPStandardInfoCommandsSupported { get; set; }
+        IContainers<IDsXCPTimeStampConfiguration> DsXCPTimeStampConfiguration { get; }
+        bool DsXCPTransportLayerCommands { get; set; }
+    }
+
+    public interface IDsXcpEventChannel : IModuleContainer
+    {
+        long DsXCPEventChannelMaxDaq { get; set; }
+        long DsXCPEventChannelNumber { get; set; }
+        string DsXCPEventChannelOsTaskName { get; set; }
+        string DsXCPEventChannelOsTaskRef { get; set; }
+        long DsXCPEventChannelPriority { get; set; }
+        long DsXCPEventChannelTimeCycle { get; set; }
+        EnumDsXCPTimeStampUnit DsXCPTimeStampUnit { get; set; }
+    }
+
+    public interface IDsXCPResource : IModuleContainer
+    {
+        bool DsXCPResourceProtection { get; set; }
+        bool DsXCPResourceSupportedCalPageSwitching { get; set; }
+        bool DsXCPResourceSupportedDAQ { get; set; }
+        bool DsXCPResourceSupportedMemoryProgramming { get; set; }
+        bool DsXCPResourceSupportedStimulation { get; set; }
+    }
+
+    public interface IDsXcpServiceInstance : IModuleContainer
+    {
+        long DsXCPServiceInstanceDaqBufferSize { get; set; }
+        bool DsXCPServiceInstanceDynamicDaqConfiguration { get; set; }
+        long DsXCPServiceInstanceFifoSizeDaqDto { get; set; }
+        long DsXCPServiceInstanceMaxCto { get; set; }
+        long DsXCPServiceInstanceMaxDto { get; set; }
+        string DsXCPTransportLayerAddress { get; set; }
+        long DsXCPTransportLayerPort { get; set; }
+    }
+
+    public interface IDsXCPSlaveIdentification : IModuleContainer
+    {
+        bool DsXCPSlaveIdentificationA2lName { get; set; }
+        bool DsXCPSlaveIdentificationA2lPath { get; set; }
+        bool DsXCPSlaveIdentificationA2lUpload { get; set; }
+        bool DsXCPSlaveIdentificationA2lUrl { get; set; }
+        string DsXCPSlaveIdentificationTypeTextData { get; set; }
+        bool DsXCPSlaveIdentificationTypeTextSupported { get; set; }
+    }
+
+    public interface IDsXCPTimeStampConfiguration : IModuleContainer
+    {
+        EnumDsXCPTimeStampSize DsXCPTimeStampSize { get; set; }
+        long DsXCPTimeStampTicks { get; set; }
+        EnumDsXCPTimeStampUnit DsXCPTimeStampUnit { get; set; }
+    }
 }

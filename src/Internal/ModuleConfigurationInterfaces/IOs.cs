@@ -99,4 +99,101 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         FULL,
         NON
     }
+
+    [DefinitionRef("/torneTec_Sim/Os")]
+    public interface IOs : IModule
+    {
+        IContainers<IOsAlarm> OsAlarm { get; }
+        IContainers<IOsAppMode> OsAppMode { get; }
+        IContainers<IOsCounter> OsCounter { get; }
+        IOsOS OsOS { get; }
+        IContainers<IOsScheduleTable> OsScheduleTable { get; }
+        IContainers<IOsTask> OsTask { get; }
+    }
+
+    public interface IOsAlarm : IModuleContainer
+    {
+        string OsAlarmCounterRef { get; set; }
+        IOsAlarmAction OsAlarmAction { get; }
+        IContainers<IOsAlarmAutostart> OsAlarmAutostart { get; }
+    }
+
+    public interface IOsAlarmAction : IModuleContainer
+    {
+        EnumOsAlarmAction ChoiceOsAlarmAction { get; set; }
+        IContainers<IOsAlarmActivateTask> OsAlarmActivateTask { get; }
+    }
+
+    public interface IOsAlarmActivateTask : IModuleContainer
+    {
+        string OsAlarmActivateTaskRef { get; set; }
+    }
+
+    public interface IOsAlarmAutostart : IModuleContainer
+    {
+        long OsAlarmAlarmTime { get; set; }
+        IParameters<string> OsAlarmAppModeRef { get; }
+        EnumOsAlarmAutostartType OsAlarmAutostartType { get; set; }
+        long OsAlarmCycleTime { get; set; }
+    }
+
+    public interface IOsAppMode : IModuleContainer
+    {
+    }
+
+    public interface IOsCounter : IModuleContainer
+    {
+        long OsCounterMaxAllowedValue { get; set; }
+        long OsCounterTicksPerBase { get; set; }
+        EnumOsCounterType OsCounterType { get; set; }
+        double? OsSecondsPerTick { get; set; }
+    }
+
+    public interface IOsHooks : IModuleContainer
+    {
+        bool OsShutdownHook { get; set; }
+    }
+
+    public interface IOsOS : IModuleContainer
+    {
+        IOsHooks OsHooks { get; }
+    }
+
+    public interface IOsScheduleTable : IModuleContainer
+    {
+        IContainers<IOsScheduleTableAutostart> OsScheduleTableAutostart { get; }
+        string OsScheduleTableCounterRef { get; set; }
+        long OsScheduleTableDuration { get; set; }
+        IContainers<IOsScheduleTableExpiryPoint> OsScheduleTableExpiryPoint { get; }
+        bool OsScheduleTableRepeating { get; set; }
+    }
+
+    public interface IOsScheduleTableAutostart : IModuleContainer
+    {
+        IParameters<string> OsScheduleTableAppModeRef { get; }
+    }
+
+    public interface IOsScheduleTableExpiryPoint : IModuleContainer
+    {
+        IContainers<IOsScheduleTableTaskActivation> OsScheduleTableTaskActivation { get; }
+    }
+
+    public interface IOsScheduleTableTaskActivation : IModuleContainer
+    {
+        string OsScheduleTableActivateTaskRef { get; set; }
+    }
+
+    public interface IOsTask : IModuleContainer
+    {
+        long OsTaskActivation { get; set; }
+        long OsTaskPriority { get; set; }
+        EnumOsTaskSchedule OsTaskSchedule { get; set; }
+        IContainers<IOsTaskAutostart> OsTaskAutostart { get; }
+        IParameters<string> OsTaskEventRef { get; }
+    }
+
+    public interface IOsTaskAutostart : IModuleContainer
+    {
+        IParameters<string> OsTaskAppModeRef { get; }
+    }
 }

@@ -12,6 +12,28 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
     /// </summary>
     internal class ModuleConfigurationPool : IModuleConfigurationPool
     {
+        /// <summary>
+        /// Content type (the Namespace constants) and definition reference (the Identifier constants) of each known module.
+        /// </summary>
+        internal const string OsNamespace = ModuleConfigurationTools.OperatingSystemMimeType;
+        internal const string OsIdentifier = ModuleConfigurationTools.OperatingSystemDefinitionReference;
+        internal const string XcpNamespace = ModuleConfigurationTools.XcpMimeType;
+        internal const string DsXCPIdentifier = ModuleConfigurationTools.XcpDefinitionReference;
+        internal const string CanIfNamespace = ModuleConfigurationTools.CanInterfaceMimeType;
+        internal const string CanIfIdentifier = ModuleConfigurationTools.CanInterfaceDefinitionReference;
+        internal const string EcucNamespace = ModuleConfigurationTools.GlobalEcuConfigurationSettingsMimeType;
+        internal const string EcucIdentifier = ModuleConfigurationTools.GlobalEcuConfigurationSettingsDefinitionReference;
+        internal const string DapNamespace = ModuleConfigurationTools.DataAccessPointsMimeType;
+        internal const string DapIdentifier = ModuleConfigurationTools.DataAccessPointsDefinitionReference;
+        internal const string SabNamespace = ModuleConfigurationTools.SimulatorAbstractionMimeType;
+        internal const string SabIdentifier = ModuleConfigurationTools.SimulatorAbstractionDefinitionReference;
+        internal const string DsSFMCNamespace = ModuleConfigurationTools.SmartFeatureManagerConfigurationMimeType;
+        internal const string DsSFMCIdentifier = ModuleConfigurationTools.SmartFeatureManagerConfigurationDefinitionReference;
+        internal const string DsSimFrameNamespace = ModuleConfigurationTools.SimulationFrameConfigurationMimeType;
+        internal const string DsSimFrameIdentifier = ModuleConfigurationTools.SimulationFrameConfigurationDefinitionReference;
+        internal const string DsIdBusIfNamespace = ModuleConfigurationTools.IdealizedBusSimulationMimeType;
+        internal const string DsIdBusIdIdentifier = ModuleConfigurationTools.IdealizedBusSimulationDefinitionReference;
+
         private static readonly object syncroot = new object();
         private static IModuleConfigurationPool instance;
 

@@ -27,7 +27,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         /// </summary>
         internal const string ParameterConfigurationMimeTypePrefix = "xml/autosar/epc/";
         internal const string OperatingSystemMimeType = "xml/autosar/epc/os";
-        internal const string XcpMimeType = "xml/autosar/epc/xcp";
+        internal const string XcpMimeType = "xml/autosar/epc/dsxcp";
         internal const string CanInterfaceMimeType = "xml/autosar/epc/canif";
         internal const string GlobalEcuConfigurationSettingsMimeType = "xml/autosar/epc/ecuc";
         internal const string DataAccessPointsMimeType = "xml/autosar/epc/dap";
@@ -105,6 +105,71 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                         throw new BuildDataImporterException(Properties.Resources.ModuleConfigurationTools_ImportModule_ModuleImportFailed);
                     }
             }
+        }
+
+        /// <summary>
+        /// Loads the stored document of the definition reference into a new module; null when no
+        /// document is stored. A failed load throws, or gives null when throwOnError is false.
+        /// </summary>
+        internal static TModule GetModuleConfiguration<TModule>(
+            IModuleConfigurationPool moduleConfigurations,
+            string definitionReference,
+            ModuleManager moduleManager,
+            bool throwOnError = true)
+            where TModule : class, IModule
+        {
+            XmlDocument document = moduleConfigurations.GetModuleConfigurationForDefinitionReference(definitionReference);
+            if (document == null)
+            {
+                return null;
+            }
+
+            TModule moduleInstance = CreateNewModuleInstance<TModule>(definitionReference, moduleManager);
+            if (moduleInstance == null)
+            {
+                return null;
+            }
+
+            try
+            {
+                ImportModule(moduleInstance as Module, document, definitionReference);
+            }
+            catch (BuildDataImporterException)
+            {
+                if (throwOnError)
+                {
+                    throw;
+                }
+
+                return null;
+            }
+
+            return moduleInstance;
+        }
+
+        /// <summary>
+        /// Writes the module into the document (a new one when none is given) and returns it; null,
+        /// after the export's messages are submitted, when the export reports an error.
+        /// </summary>
+        internal static XmlDocument ExportModule(Module moduleInstance, XmlDocument document = null)
+        {
+            if (moduleInstance == null)
+            {
+                throw new ArgumentNullException("moduleInstance");
+            }
+
+            document = document ?? new XmlDocument();
+            if (XmlExport.Export(document, moduleInstance) == EnumImportExportResult.ERROR)
+            {
+                foreach (IMessage message in moduleInstance.ImportExportResult.Messages)
+                {
+                    new AdapterMessage(message).Submit();
+                }
+
+                return null;
+            }
+
+            return document;
         }
 
         internal static TModule CreateNewModuleInstance<TModule>(

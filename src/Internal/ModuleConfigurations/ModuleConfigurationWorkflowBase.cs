@@ -21,7 +21,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             this.moduleManager = new ModuleManager();
         }
 
-        public ITargetPlatform Platform { get; set; }
+        public global::torneTec.Veos.Common.Libraries.BuilderTypes.CodeGeneration.ITargetPlatform Platform { get; set; }
 
         protected ModuleManager ModuleManager
         {

@@ -568,7 +568,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             // Any context kind other than Io or TestPoints gives the Raw category.
             switch (dapContextKind)
             {
-                case EnumDapContextKind.Io:
+                case EnumDapContextKind.IoPoints:
                     return EnumDsSimFramePortCategory.IO;
                 case EnumDapContextKind.TestPoints:
                     return EnumDsSimFramePortCategory.Testing;

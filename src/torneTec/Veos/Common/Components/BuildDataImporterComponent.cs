@@ -31,6 +31,7 @@ namespace torneTec.Veos.Common.Components {
 		}
 
 		internal static void ManageUnhandledException(Exception exception) {
+			OffSimMessageForwarder.SubmitException(exception, ModuleName, MainModuleNumber, SubModuleNumber);
 		}
 
 	}

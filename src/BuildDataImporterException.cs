@@ -1,0 +1,23 @@
+using System;
+
+namespace torneTec.Veos.Common.Components.BuildDataImporter {
+
+	/// <summary>
+	/// The only exception the importer lets out to its host.
+	/// </summary>
+	public class BuildDataImporterException : Exception {
+
+		public BuildDataImporterException() {
+		}
+
+		public BuildDataImporterException(string message)
+			: base(message) {
+		}
+
+		public BuildDataImporterException(string message, Exception innerException)
+			: base(message, innerException) {
+		}
+
+	}
+
+}

@@ -1,0 +1,33 @@
+// Stand-in for the outside library BuilderCore (torneTec.Veos.Common.Libraries.BuilderCore): the builder's message contexts.
+
+using torneTec.Veos.Common.Libraries.VeosTypes;
+
+namespace torneTec.Veos.Common.Libraries.BuilderCore
+{
+    /// <summary>
+    /// Keeps the stack of open message contexts: a message submitted with context opens one,
+    /// <see cref="RemoveContext" /> closes the innermost.
+    /// </summary>
+    public interface IBuilderMessageForwarder
+    {
+        /// <summary>
+        /// The number of open contexts.
+        /// </summary>
+        int ContextDepth { get; }
+
+        /// <summary>
+        /// The message that opened the innermost context; null when none is open.
+        /// </summary>
+        IOffSimMessage CurrentContext { get; }
+
+        /// <summary>
+        /// Opens a context headed by the message; collapsed means the context is shown folded.
+        /// </summary>
+        void OpenContext(IOffSimMessage contextMessage, bool collapsed);
+
+        /// <summary>
+        /// Closes the innermost context; does nothing when none is open.
+        /// </summary>
+        void RemoveContext();
+    }
+}

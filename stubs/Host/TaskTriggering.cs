@@ -1,0 +1,28 @@
+// Stand-in for the host program's own data classes (torneTec.Veos.Host): a task registration of a make package.
+
+using System.Globalization;
+using torneTec.Veos.Common.Libraries.BuilderTypes.Build.OperatingSystem;
+
+namespace torneTec.Veos.Host
+{
+    /// <summary>
+    /// A task and its cycle time in seconds.
+    /// </summary>
+    public class TaskTriggering : ITaskTriggering
+    {
+        public TaskTriggering(string name, double cycleTime)
+        {
+            this.TaskName = name;
+            this.TaskCycleTime = cycleTime;
+        }
+
+        public string TaskName { get; }
+
+        public double TaskCycleTime { get; }
+
+        public override string ToString()
+        {
+            return this.TaskName + " (" + this.TaskCycleTime.ToString(CultureInfo.InvariantCulture) + " s)";
+        }
+    }
+}

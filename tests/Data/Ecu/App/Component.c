@@ -1,0 +1,2 @@
+/* Application component of the test ECU. */
+void App_Step(void) {}

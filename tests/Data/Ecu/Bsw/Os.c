@@ -1,0 +1,2 @@
+/* BSW code of the test ECU. */
+void Os_Init(void) {}

@@ -1,0 +1,2 @@
+/* Standard BSW code, ignored by the import. */
+void Std_Init(void) {}

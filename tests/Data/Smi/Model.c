@@ -1,0 +1,2 @@
+#include "Model.h"
+void Model_Init(void) {}

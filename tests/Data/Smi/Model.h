@@ -1,0 +1,2 @@
+/* Model interface. */
+void Model_Init(void);

@@ -1,0 +1,2 @@
+/* Model types. */
+typedef double Model_Real;
