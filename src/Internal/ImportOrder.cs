@@ -325,7 +325,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal
             {
                new UnsupportedImportFormatMessage().Submit();
                throw new BuildDataImporterException(
-                  string.Format(Properties.Resources.ImportOrder_DetermineBuildImportFormat_UnsupportedFileExtension, fileExtension));
+                  string.Format(Properties.Resources.ImportOrder_DetermineBuildImportFormat_UnsupportedFileExtension, ContainerImportStep.ValidExtensions.Concat(SmiImportStep.ValidExtensions).Concat(ModuleConfigurationImportStep.ValidExtensions).ToArray<object>()));
             }
          }
          else if (objectToImport is IVpuConfiguration)
