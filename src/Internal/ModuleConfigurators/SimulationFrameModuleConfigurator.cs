@@ -466,7 +466,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                 if (!double.TryParse(signalValue, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                 {
                     new InvalidDataAccessPointSignalInitValueMessage(signalValue, dapSignalName).Submit();
-                    throw new BuildDataImporterException(string.Format(Properties.Resources.SimulationFrameModuleConfigurator_DetermineInitialValues_InvalidFloatingPoint, signalValue));
+                    throw new BuildDataImporterException(string.Format(Properties.Resources.SimulationFrameModuleConfigurator_DetermineInitialValues_InvalidFloatingPoint, signalValue, dapSignalName));
                 }
 
                 result.Add(value);
