@@ -9,7 +9,6 @@ using torneTec.Veos.Common.Components.BuildDataImporter.Messages;
 using torneTec.Veos.Common.Components.BuildDataImporter.Properties;
 using torneTec.Veos.Common.Libraries.BuilderCore.IO;
 using torneTec.Veos.Common.Libraries.BuilderTypes.Build.LifeCycle;
-using torneTec.Veos.Common.Libraries.BuilderTypes.IO;
 using torneTec.Veos.Host;
 using Xunit;
 
@@ -92,10 +91,10 @@ namespace BuildDataImporter.Tests
         {
             using var host = new TestHost();
             var withoutTaskName = new MakePackage { TaskRegistrations = { new TaskTriggering(" ", 0.01) } };
-            var withoutFunctionName = new LifecyclePackage();
+            var withoutFunctionName = new MakePackage { TerminateFunction = { "" } };
 
             foreach (var (package, text) in new[] {
-                ((torneTec.Veos.Common.Libraries.BuilderTypes.Build.IMakePackage)withoutTaskName, Resources.PlainMakePackageImportStep_ValidateInputInternal_InvalidTriggerings),
+                (withoutTaskName, Resources.PlainMakePackageImportStep_ValidateInputInternal_InvalidTriggerings),
                 (withoutFunctionName, Resources.PlainMakePackageImportStep_ValidateInputInternal_InvalidFunctions) })
             {
                 IImportOrder order = host.NewOrder();
@@ -118,21 +117,6 @@ namespace BuildDataImporter.Tests
 
             configurator.UpdateConfigurationPermanently();
             return ModuleConfigurationTools.GetModuleConfiguration<IOs>(pool, "/torneTec_Sim/Os", new torneTec.CmnEcuConfigBaseServices.ModuleManager());
-        }
-
-        private sealed class LifecyclePackage : ILifecycleMakePackage
-        {
-            public bool IsValid => false;
-
-            public IEnumerable<string> InitializationFunctions => new[] { "" };
-
-            public IDictionary<StartupPhase, IList<string>> StartupFunctions => new Dictionary<StartupPhase, IList<string>>();
-
-            public IEnumerable<string> TerminateFunction => new string[0];
-
-            public IEnumerable<ICodeFileDescriptor> ApplicationFiles => new ICodeFileDescriptor[0];
-
-            public IEnumerable<ICodeFileDescriptor> FrameFiles => new ICodeFileDescriptor[0];
         }
     }
 }

@@ -29,24 +29,26 @@ namespace torneTec.Veos.Host
         public IList<string> TerminateFunction { get; set; } = new List<string>();
 
         /// <summary>
-        /// Valid when every task has a non-blank name, no two tasks share a name and every
-        /// function name is non-blank. Serves both the lifecycle and the operating system view.
+        /// The task registrations are valid when every task has a non-blank name and no two tasks
+        /// share a name.
         /// </summary>
-        public bool IsValid
+        bool IOperatingSystemMakePackage.IsValid
         {
             get
             {
                 List<ITaskTriggering> tasks = OrEmpty(this.TaskRegistrations).ToList();
-                if (tasks.Any(task => task == null || string.IsNullOrWhiteSpace(task.TaskName)))
-                {
-                    return false;
-                }
+                return tasks.All(task => task != null && !string.IsNullOrWhiteSpace(task.TaskName))
+                    && tasks.Select(task => task.TaskName).Distinct(StringComparer.Ordinal).Count() == tasks.Count;
+            }
+        }
 
-                if (tasks.Select(task => task.TaskName).Distinct(StringComparer.Ordinal).Count() != tasks.Count)
-                {
-                    return false;
-                }
-
+        /// <summary>
+        /// The lifecycle functions are valid when every function name is non-blank.
+        /// </summary>
+        bool ILifecycleMakePackage.IsValid
+        {
+            get
+            {
                 IEnumerable<string> functions = OrEmpty(this.InitializationFunctions)
                     .Concat(OrEmpty(this.StartupFunctions).SelectMany(phase => OrEmpty(phase.Value)))
                     .Concat(OrEmpty(this.TerminateFunction));
