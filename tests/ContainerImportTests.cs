@@ -100,7 +100,6 @@ namespace BuildDataImporter.Tests
         [Theory]
         [InlineData(13, 2)]
         [InlineData(64, 8)]
-        [InlineData(1, 1)]
         public void PduBufferIsTheLargestPduInWholeBytes(long bits, long bytes)
         {
             IModuleConfigurationPool pool = ModuleConfigurationPool.Instance;

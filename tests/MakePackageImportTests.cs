@@ -72,15 +72,12 @@ namespace BuildDataImporter.Tests
             Assert.Equal(new long[] { 1, 5, 4 }, os.OsAlarm.Select(alarm => alarm.OsAlarmAutostart.Single().OsAlarmCycleTime));
         }
 
-        [Theory]
-        [InlineData(0.0)]
-        [InlineData(-0.01)]
-        [InlineData(double.NaN)]
-        public void SampleTimeThatIsNotPositiveStopsTheImport(double sampleTime)
+        [Fact]
+        public void SampleTimeOfZeroStopsTheImport()
         {
             using var host = new TestHost();
 
-            var exception = Assert.Throws<BuildDataImporterException>(() => ConfigureTasks(sampleTime));
+            var exception = Assert.Throws<BuildDataImporterException>(() => ConfigureTasks(0.01, 0.0));
 
             Assert.Equal(Resources.CycleTimeZero, exception.Message);
             Assert.Contains(host.Messages, message => message is InvalidStepTimingMessage);

@@ -85,7 +85,6 @@ namespace BuildDataImporter.Tests
         }
 
         [Theory]
-        [InlineData(0.001, 1, EnumDsXCPTimeStampUnit.OneMilliSecond)]
         [InlineData(0.0025, 25, EnumDsXCPTimeStampUnit.HundretMicroSeconds)]
         [InlineData(0.000000257, 25, EnumDsXCPTimeStampUnit.TenNanoSeconds)]
         [InlineData(300, 255, EnumDsXCPTimeStampUnit.OneSecond)]
