@@ -78,7 +78,7 @@ namespace BuildDataImporter.Tests
             frame.ImportVpuPortFromDataAccesses();
             frame.UpdateConfigurationPermanently();
 
-            var ports = ModuleConfigurationTools.GetModuleConfiguration<IDsSimFrame>(pool, "/torneTec_VEOS/DsSimFrame", new ModuleManager()).DsSimFramePortDeclaration;
+            var ports = TestHost.Load<IDsSimFrame>(pool, "/torneTec_VEOS/DsSimFrame").DsSimFramePortDeclaration;
             Assert.Equal(new[] { "First_Value", "Second_Value" }, ports.Select(port => port.GetName()));
         }
 
@@ -102,8 +102,7 @@ namespace BuildDataImporter.Tests
         [InlineData(64, 8)]
         public void PduBufferIsTheLargestPduInWholeBytes(long bits, long bytes)
         {
-            IModuleConfigurationPool pool = ModuleConfigurationPool.Instance;
-            pool.Reset();
+            IModuleConfigurationPool pool = TestHost.EmptyPool();
             var ecuc = ModuleConfigurationTools.CreateNewModuleConfiguration<IEcuC>("/torneTec_Sim/EcuC", new ModuleManager());
             var pdus = ecuc.PduCollection.AddNew("Pdus");
             pdus.Pdu.AddNew("Small").PduLength = 1;
@@ -114,13 +113,12 @@ namespace BuildDataImporter.Tests
             frame.DetermineBusBackplaneSettings();
             frame.UpdateConfigurationPermanently();
 
-            Assert.Equal(bytes, ModuleConfigurationTools.GetModuleConfiguration<IDsSimFrame>(pool, "/torneTec_VEOS/DsSimFrame", new ModuleManager()).DsSimFrameGeneral.DsSimFramePduBufferSize);
+            Assert.Equal(bytes, TestHost.Load<IDsSimFrame>(pool, "/torneTec_VEOS/DsSimFrame").DsSimFrameGeneral.DsSimFramePduBufferSize);
         }
 
         private static IModuleConfigurationPool PoolWithDap(params (string Block, string Signal, string InitValue, long? ArraySize)[] signals)
         {
-            IModuleConfigurationPool pool = ModuleConfigurationPool.Instance;
-            pool.Reset();
+            IModuleConfigurationPool pool = TestHost.EmptyPool();
             var dap = ModuleConfigurationTools.CreateNewModuleConfiguration<IDap>("/torneTec_Sim/Dap", new ModuleManager());
             IDapGroup group = dap.DapContext.AddNew("Context").DapGroup.AddNew("Group");
             foreach (var (block, signal, initValue, arraySize) in signals)

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using torneTec.Veos.Common.Components.BuildDataImporter;
-using torneTec.Veos.Common.Components.BuildDataImporter.Internal;
 using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurationInterfaces;
-using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurations;
-using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurators;
 using torneTec.Veos.Common.Components.BuildDataImporter.Messages;
 using torneTec.Veos.Common.Components.BuildDataImporter.Properties;
 using torneTec.Veos.Common.Libraries.BuilderCore.IO;
@@ -104,16 +101,7 @@ namespace BuildDataImporter.Tests
 
         private static IOs ConfigureTasks(params double[] sampleTimes)
         {
-            IModuleConfigurationPool pool = ModuleConfigurationPool.Instance;
-            pool.Reset();
-            var configurator = new OperatingSystemModuleConfigurator(pool);
-            foreach (double sampleTime in sampleTimes)
-            {
-                configurator.AppendAutostartTask("Task", sampleTime);
-            }
-
-            configurator.UpdateConfigurationPermanently();
-            return ModuleConfigurationTools.GetModuleConfiguration<IOs>(pool, "/torneTec_Sim/Os", new torneTec.CmnEcuConfigBaseServices.ModuleManager());
+            return TestHost.Load<IOs>(TestHost.PoolWithOs(sampleTimes), "/torneTec_Sim/Os");
         }
     }
 }

@@ -7,7 +7,6 @@ using torneTec.Veos.Common.Components.BuildDataImporter;
 using torneTec.Veos.Common.Components.BuildDataImporter.Internal;
 using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurationInterfaces;
 using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurations;
-using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurators;
 using torneTec.Veos.Common.Components.BuildDataImporter.Messages;
 using torneTec.Veos.Common.Components.BuildDataImporter.Properties;
 using Xunit;
@@ -85,14 +84,7 @@ namespace BuildDataImporter.Tests
         [Fact]
         public void ReferencesWrittenByOneConfiguratorResolveWhenTheNextLoadsTheModule()
         {
-            using var host = new TestHost();
-            IModuleConfigurationPool pool = ModuleConfigurationPool.Instance;
-            pool.Reset();
-            var configurator = new OperatingSystemModuleConfigurator(pool);
-            configurator.InitializeOperatingSystemConfiguration();
-            configurator.AppendTask("Step", 0.01, true);
-            configurator.UpdateConfigurationPermanently();
-
+            IModuleConfigurationPool pool = TestHost.PoolWithOs(0.01);
             var manager = new ModuleManager();
             IOs os = ModuleConfigurationTools.GetModuleConfiguration<IOs>(pool, "/torneTec_Sim/Os", manager);
             IOsAlarm alarm = os.OsAlarm.Single();

@@ -90,12 +90,12 @@ namespace BuildDataImporter.Tests
         [InlineData(300, 255, EnumDsXCPTimeStampUnit.OneSecond)]
         public void XcpTimeStampFollowsTheSystemTimerTick(double tick, long ticks, EnumDsXCPTimeStampUnit unit)
         {
-            IModuleConfigurationPool pool = PoolWithOs(tick);
+            IModuleConfigurationPool pool = TestHost.PoolWithOs(tick);
             var xcp = new XcpModuleConfigurator(pool);
             xcp.ApplyDefaultConfiguration();
             xcp.UpdateConfigurationPermanently();
 
-            var timeStamp = Load<IDsXCP>(pool, "/torneTec_VEOS/DsXCP").DsXCPConfig.DsXCPTimeStampConfiguration.Single();
+            var timeStamp = TestHost.Load<IDsXCP>(pool, "/torneTec_VEOS/DsXCP").DsXCPConfig.DsXCPTimeStampConfiguration.Single();
 
             Assert.Equal((ticks, unit), (timeStamp.DsXCPTimeStampTicks, timeStamp.DsXCPTimeStampUnit));
         }
@@ -103,8 +103,8 @@ namespace BuildDataImporter.Tests
         [Fact]
         public void EventChannelsSkipTasksWithoutActivationAndZeroAmbiguousOnes()
         {
-            IModuleConfigurationPool pool = PoolWithOs(0.01, 0.02);
-            IOs os = Load<IOs>(pool, "/torneTec_Sim/Os");
+            IModuleConfigurationPool pool = TestHost.PoolWithOs(0.01, 0.02);
+            IOs os = TestHost.Load<IOs>(pool, "/torneTec_Sim/Os");
             os.OsTask.AddNew("Idle");
             IOsAlarm second = os.OsAlarm.AddNew("Second");
             second.OsAlarmCounterRef = os.OsCounter.Single().ToString();
@@ -118,7 +118,7 @@ namespace BuildDataImporter.Tests
 
             Assert.Equal(
                 new[] { ("Task0", 0L, 1L, EnumDsXCPTimeStampUnit.TenMilliSeconds), ("Task1", 1L, 0L, EnumDsXCPTimeStampUnit.OneNanoSecond) },
-                Load<IDsXCP>(pool, "/torneTec_VEOS/DsXCP").DsXcpEventChannel.Select(channel =>
+                TestHost.Load<IDsXCP>(pool, "/torneTec_VEOS/DsXCP").DsXcpEventChannel.Select(channel =>
                     (channel.GetName(), channel.DsXCPEventChannelNumber, channel.DsXCPEventChannelTimeCycle, channel.DsXCPTimeStampUnit)));
         }
 
@@ -126,8 +126,7 @@ namespace BuildDataImporter.Tests
         public void VpuPortsTakeConsecutiveIndicesAndUniqueNames()
         {
             using var host = new TestHost();
-            IModuleConfigurationPool pool = ModuleConfigurationPool.Instance;
-            pool.Reset();
+            IModuleConfigurationPool pool = TestHost.EmptyPool();
             var frame = new SimulationFrameModuleConfigurator(pool);
             var scalar = frame.AppendVpuPort("A", EnumDsSimFramePortDirection.In, EnumDsSimFramePortCategory.Raw, 1.5);
             var vector = frame.AppendVpuPort("B", EnumDsSimFramePortDirection.Out, EnumDsSimFramePortCategory.Raw, 1, 2, 3);
@@ -152,26 +151,6 @@ namespace BuildDataImporter.Tests
             string file = Path.Combine(host.WorkingDirectory, "M.smi");
             File.WriteAllText(file, "<Smi>" + elements + "</Smi>");
             return file;
-        }
-
-        private static IModuleConfigurationPool PoolWithOs(params double[] sampleTimes)
-        {
-            IModuleConfigurationPool pool = ModuleConfigurationPool.Instance;
-            pool.Reset();
-            var os = new OperatingSystemModuleConfigurator(pool);
-            os.InitializeOperatingSystemConfiguration();
-            foreach (double sampleTime in sampleTimes)
-            {
-                os.AppendAutostartTask("Task", sampleTime);
-            }
-
-            os.UpdateConfigurationPermanently();
-            return pool;
-        }
-
-        private static TModule Load<TModule>(IModuleConfigurationPool pool, string definitionReference) where TModule : class, IModule
-        {
-            return ModuleConfigurationTools.GetModuleConfiguration<TModule>(pool, definitionReference, new ModuleManager());
         }
     }
 }

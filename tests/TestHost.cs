@@ -6,7 +6,9 @@ using System.Xml;
 using torneTec.CmnEcuConfigBaseServices;
 using torneTec.Veos.Common.Components;
 using torneTec.Veos.Common.Components.BuildDataImporter;
+using torneTec.Veos.Common.Components.BuildDataImporter.Internal;
 using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurations;
+using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurators;
 using torneTec.Veos.Common.Libraries.VeosCore;
 using torneTec.Veos.Common.Libraries.VeosTypes;
 using Xunit;
@@ -84,6 +86,36 @@ namespace BuildDataImporter.Tests
         {
             return File.ReadAllText(Path.Combine(this.WorkingDirectory, "PartConfiguration_3.1.4.vscan"))
                 .Contains(">" + definitionReference + "<");
+        }
+
+        public static IModuleConfigurationPool EmptyPool()
+        {
+            IModuleConfigurationPool pool = ModuleConfigurationPool.Instance;
+            pool.Reset();
+            return pool;
+        }
+
+        /// <summary>
+        /// An empty pool, then an Os written by the component's configurator with one autostart task
+        /// per sample time.
+        /// </summary>
+        public static IModuleConfigurationPool PoolWithOs(params double[] sampleTimes)
+        {
+            IModuleConfigurationPool pool = EmptyPool();
+            var os = new OperatingSystemModuleConfigurator(pool);
+            os.InitializeOperatingSystemConfiguration();
+            foreach (double sampleTime in sampleTimes)
+            {
+                os.AppendAutostartTask("Task", sampleTime);
+            }
+
+            os.UpdateConfigurationPermanently();
+            return pool;
+        }
+
+        public static TModule Load<TModule>(IModuleConfigurationPool pool, string definitionReference) where TModule : class, IModule
+        {
+            return ModuleConfigurationTools.GetModuleConfiguration<TModule>(pool, definitionReference, new ModuleManager());
         }
 
         public void Dispose()

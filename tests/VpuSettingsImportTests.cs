@@ -1,5 +1,4 @@
 using System.Linq;
-using torneTec.CmnEcuConfigBaseServices;
 using torneTec.Veos.Common.Components.BuildDataImporter;
 using torneTec.Veos.Common.Components.BuildDataImporter.Internal;
 using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurationInterfaces;
@@ -89,12 +88,11 @@ namespace BuildDataImporter.Tests
         [InlineData(PilCommunicationBaudRate.Rate115200, EnumDsSimFramePilSerialBaudRate.b115200)]
         public void BaudRateMapsOntoTheSimulationFrame(PilCommunicationBaudRate rate, EnumDsSimFramePilSerialBaudRate expected)
         {
-            IModuleConfigurationPool pool = ModuleConfigurationPool.Instance;
-            pool.Reset();
+            IModuleConfigurationPool pool = TestHost.EmptyPool();
 
             VpuSettingsModuleConfigurationWorkflow.CreateNew(new VpuConfiguration("PPC_GHS_2019") { SerialCommunicationBaudRate = rate, SerialCommunicationPortId = 3 }).Execute(pool);
 
-            var pil = ModuleConfigurationTools.GetModuleConfiguration<IDsSimFrame>(pool, "/torneTec_VEOS/DsSimFrame", new ModuleManager()).DsSimFrameGeneral.DsSimFramePilSimulation.Single();
+            var pil = TestHost.Load<IDsSimFrame>(pool, "/torneTec_VEOS/DsSimFrame").DsSimFrameGeneral.DsSimFramePilSimulation.Single();
             Assert.Equal((expected, 3L), (pil.DsSimFramePilSerialBaudRate, pil.DsSimFramePilSerialPortId));
         }
     }
