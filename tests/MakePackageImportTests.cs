@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using torneTec.Veos.Common.Components.BuildDataImporter;
+using torneTec.Veos.Common.Components.BuildDataImporter.Internal;
 using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurationInterfaces;
+using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurators;
 using torneTec.Veos.Common.Components.BuildDataImporter.Messages;
 using torneTec.Veos.Common.Components.BuildDataImporter.Properties;
 using torneTec.Veos.Common.Libraries.BuilderCore.IO;
@@ -63,10 +65,14 @@ namespace BuildDataImporter.Tests
         [Fact]
         public void TickIsTheGreatestCommonDivisorWhileAnExistingCounterIsKept()
         {
-            IOs os = ConfigureTasks(0.01, 0.025, 0.004);
+            IModuleConfigurationPool pool = TestHost.PoolWithOs(0.01, 0.025, 0.004);
+            var existing = new OperatingSystemModuleConfigurator(pool);
+            existing.AppendAutostartTask("Task", 0.02);
+            existing.UpdateConfigurationPermanently();
+            IOs os = TestHost.Load<IOs>(pool, "/torneTec_Sim/Os");
 
-            Assert.Equal(0.01, os.OsCounter.Single().OsSecondsPerTick);
-            Assert.Equal(new long[] { 1, 5, 4 }, os.OsAlarm.Select(alarm => alarm.OsAlarmAutostart.Single().OsAlarmCycleTime));
+            Assert.Equal(0.001, os.OsCounter.Single().OsSecondsPerTick);
+            Assert.Equal(new long[] { 10, 25, 4, 20 }, os.OsAlarm.Select(alarm => alarm.OsAlarmAutostart.Single().OsAlarmCycleTime));
         }
 
         [Fact]

@@ -88,6 +88,7 @@ namespace BuildDataImporter.Tests
         [InlineData(0.0025, 25, EnumDsXCPTimeStampUnit.HundretMicroSeconds)]
         [InlineData(0.000000257, 25, EnumDsXCPTimeStampUnit.TenNanoSeconds)]
         [InlineData(300, 255, EnumDsXCPTimeStampUnit.OneSecond)]
+        [InlineData(10, 10, EnumDsXCPTimeStampUnit.OneSecond)]
         public void XcpTimeStampFollowsTheSystemTimerTick(double tick, long ticks, EnumDsXCPTimeStampUnit unit)
         {
             IModuleConfigurationPool pool = TestHost.PoolWithOs(tick);
@@ -110,6 +111,14 @@ namespace BuildDataImporter.Tests
             second.OsAlarmCounterRef = os.OsCounter.Single().ToString();
             second.OsAlarmAction.OsAlarmActivateTask.AddNew("TaskActivate").OsAlarmActivateTaskRef = os.OsTask.ElementAt(1).ToString();
             second.OsAlarmAutostart.AddNew("Autostart");
+            IOsCounter slow = os.OsCounter.AddNew("Slow");
+            (slow.OsSecondsPerTick, slow.OsCounterTicksPerBase) = (0.002, 1);
+            IOsAlarm onSlow = os.OsAlarm.AddNew("OnSlow");
+            onSlow.OsAlarmCounterRef = slow.ToString();
+            onSlow.OsAlarmAction.OsAlarmActivateTask.AddNew("TaskActivate").OsAlarmActivateTaskRef = os.OsTask.AddNew("SlowTask").ToString();
+            IOsAlarmAutostart slowStart = onSlow.OsAlarmAutostart.AddNew("Autostart");
+            slowStart.OsAlarmCycleTime = 10;
+            slowStart.OsAlarmAppModeRef.Add(os.OsAppMode.Single().ToString());
             pool.AppendModuleConfiguration(ModuleConfigurationTools.ExportModule(os as Module), "xml/autosar/epc/os");
 
             var xcp = new XcpModuleConfigurator(pool);
@@ -117,7 +126,7 @@ namespace BuildDataImporter.Tests
             xcp.UpdateConfigurationPermanently();
 
             Assert.Equal(
-                new[] { ("Task0", 0L, 1L, EnumDsXCPTimeStampUnit.TenMilliSeconds), ("Task1", 1L, 0L, EnumDsXCPTimeStampUnit.OneNanoSecond) },
+                new[] { ("Task0", 0L, 1L, EnumDsXCPTimeStampUnit.TenMilliSeconds), ("Task1", 1L, 0L, EnumDsXCPTimeStampUnit.OneNanoSecond), ("SlowTask", 2L, 2L, EnumDsXCPTimeStampUnit.TenMilliSeconds) },
                 TestHost.Load<IDsXCP>(pool, "/torneTec_VEOS/DsXCP").DsXcpEventChannel.Select(channel =>
                     (channel.GetName(), channel.DsXCPEventChannelNumber, channel.DsXCPEventChannelTimeCycle, channel.DsXCPTimeStampUnit)));
         }

@@ -48,22 +48,17 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             // The byte order follows the platform even when no service instance is enabled.
             xcpModule.UpdateByteOrder(Platform);
 
-            // Both instances are null-checked below, yet this outer test reads Enabled on each
-            // directly and throws if either instance is null.
-            if (configuration.ExternalXcpServiceInstance.Enabled || configuration.InternalXcpServiceInstance.Enabled)
-            {
-                // The internal instance is appended before the external one, so its service
-                // instance comes first.
-                var xcpConfiguration = configuration.InternalXcpServiceInstance;
+            // The internal instance is appended before the external one, so its service
+            // instance comes first.
+            var xcpConfiguration = configuration.InternalXcpServiceInstance;
 
-                if (xcpConfiguration != null && xcpConfiguration.Enabled)
-                    xcpModule.AppendServiceInstance(xcpConfiguration.BufferSize, xcpConfiguration.TcpPort);
+            if (xcpConfiguration != null && xcpConfiguration.Enabled)
+                xcpModule.AppendServiceInstance(xcpConfiguration.BufferSize, xcpConfiguration.TcpPort);
 
-                xcpConfiguration = configuration.ExternalXcpServiceInstance;
+            xcpConfiguration = configuration.ExternalXcpServiceInstance;
 
-                if ((xcpConfiguration != null) && (xcpConfiguration.Enabled))
-                    xcpModule.AppendServiceInstance(xcpConfiguration.BufferSize, xcpConfiguration.TcpPort);
-            }
+            if ((xcpConfiguration != null) && (xcpConfiguration.Enabled))
+                xcpModule.AppendServiceInstance(xcpConfiguration.BufferSize, xcpConfiguration.TcpPort);
 
             xcpModule.SetStimulationFeature(configuration.XcpStimulationEnabled);
 

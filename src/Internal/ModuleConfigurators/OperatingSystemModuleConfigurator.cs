@@ -30,6 +30,17 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         /// </summary>
         private readonly IDictionary<double, uint> calculatedAlarmCycleTimes;
 
+        /// <summary>
+        /// The counter created here, or null when the configuration came with its own counter.
+        /// </summary>
+        private IOsCounter createdCounter;
+
+        /// <summary>
+        /// The autostart of every alarm created here, with the counter it references and its task's
+        /// sample time.
+        /// </summary>
+        private readonly List<(IOsAlarmAutostart Autostart, IOsCounter Counter, double SampleTime)> createdAlarms;
+
         /// <inheritdoc />
         public override string DefinitionReference
         {
@@ -45,6 +56,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         {
             this.tickDurations = new List<double>();
             this.calculatedAlarmCycleTimes = new Dictionary<double, uint>();
+            this.createdAlarms = new List<(IOsAlarmAutostart Autostart, IOsCounter Counter, double SampleTime)>();
         }
 
         /// <summary>
@@ -79,7 +91,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             this.tickDurations.Add(sampleTime);
             // Recomputes every cycle time for the new tick and throws on a zero, negative or NaN
             // sample time before any task or alarm is added.
-            DetermineTickDuration();
+            double tickDuration = DetermineTickDuration();
 
             // Check if counter has already been initialized.
             if (!osConfiguration.OsCounter.Any())
@@ -119,15 +131,25 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
 
                 alarmAutostart.OsAlarmAutostartType = EnumOsAlarmAutostartType.ABSOLUTE;
                 alarmAutostart.OsAlarmAlarmTime = 0;
-                // Cycle times of alarms created earlier are not rewritten here, even when a finer
-                // sample time has shrunk the tick.
-                alarmAutostart.OsAlarmCycleTime = this.calculatedAlarmCycleTimes[sampleTime];
+                this.createdAlarms.Add((alarmAutostart, systemCounter, sampleTime));
 
                 IOsTaskAutostart taskAutostart = osTask.OsTaskAutostart.AddNew("Autostart");
                 if (appMode != null)
                 {
                     taskAutostart.OsTaskAppModeRef.Add(appMode.ToString());
                 }
+            }
+
+            // The counter created here ticks at the greatest common divisor of all sample times so
+            // far, so the cycles of alarms created earlier are rewritten for the new tick.
+            if (this.createdCounter != null)
+            {
+                this.createdCounter.OsSecondsPerTick = tickDuration;
+            }
+
+            foreach (var createdAlarm in this.createdAlarms)
+            {
+                createdAlarm.Autostart.OsAlarmCycleTime = DetermineCycleTime(createdAlarm.SampleTime, createdAlarm.Counter);
             }
         }
 
@@ -269,7 +291,8 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                 return;
             }
 
-            // An existing counter, default or user-defined, is never replaced or retuned.
+            // An existing counter, default or user-defined, is never replaced or retuned; it keeps
+            // its own tick.
             if (osConfig.OsCounter.Any())
             {
                 return;
@@ -279,11 +302,27 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             osCounter.OsCounterMaxAllowedValue = 10000000;
             osCounter.OsSecondsPerTick = DetermineTickDuration();
             osCounter.OsCounterTicksPerBase = 1;
+            this.createdCounter = osCounter;
         }
 
         private IOsAppMode GetDefaultAppMode()
         {
             return GetDefaultApplicationMode(ModuleConfiguration);
+        }
+
+        /// <summary>
+        /// Counts a sample time in ticks of the given counter: the greatest common divisor for the
+        /// counter created here (or none), the counter's own tick for one that came with the
+        /// configuration.
+        /// </summary>
+        private uint DetermineCycleTime(double sampleTime, IOsCounter counter)
+        {
+            if (counter == null || counter == this.createdCounter || !(counter.OsSecondsPerTick > 0))
+            {
+                return this.calculatedAlarmCycleTimes[sampleTime];
+            }
+
+            return (uint)Math.Round(sampleTime / counter.OsSecondsPerTick.Value);
         }
 
         private double DetermineTickDuration()

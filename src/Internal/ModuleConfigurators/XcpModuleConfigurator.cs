@@ -125,7 +125,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             timeStampConfig.DsXCPTimeStampSize = EnumDsXCPTimeStampSize.DoubleWord;
             var osConfig =
                 ModuleConfigurationTools.GetModuleConfiguration<IOs>(ModuleConfigurations, "/torneTec_Sim/Os", ModuleManager, true);
-            IOsCounter systemTimer = OperatingSystemModuleConfigurator.DetermineSystemCounter(osConfig);
+            IOsCounter systemTimer = osConfig == null ? null : OperatingSystemModuleConfigurator.DetermineSystemCounter(osConfig);
 
             // The time stamp ticks and unit are only set when the system timer has a known
             // resolution. Otherwise they keep the values AddNew gave them.
@@ -327,11 +327,12 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
 
             if (0 < sampleTimeInNs)
             {
-                // Trailing zeros are stripped even when the count already fits, so each value gets
-                // the largest exact unit. A value above 255 with no trailing zero is truncated,
-                // for example 257 ns becomes 25 × 10 ns. Because the input is at most 255 s
-                // (2.55e11 ns), the index stops at 9 or below.
-                while (0 == sampleTimeInNs % 10 || 255 < sampleTimeInNs)
+                // Trailing zeros are stripped up to index 9 (OneSecond) even when the count already
+                // fits, so each value gets the largest exact unit, and 10 s stays 10 × 1 s. A value
+                // above 255 with no trailing zero is truncated, for example 257 ns becomes
+                // 25 × 10 ns. Because the input is at most 255 s (2.55e11 ns), the index stops at 9
+                // or below.
+                while ((0 == sampleTimeInNs % 10 && timeUnitAsInt < 9) || 255 < sampleTimeInNs)
                 {
                     sampleTimeInNs /= 10;
                     timeUnitAsInt++;
@@ -490,10 +491,11 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         /// <param name="systemTimer">The system timer.</param>
         private double CalculateCounterTickTimeFactor(string counterReference, IOsCounter systemTimer)
         {
-            // The tick factor is the system timer's seconds per base divided by the ratio between
-            // the referenced counter and the system timer. For the system timer itself the ratio
-            // is 1, so alarm or table ticks are multiplied by its seconds per base. Example: 0.001
-            // s per tick with 1 tick per base turns a cycle of 10 into 0.01 s.
+            // The tick factor is the system timer's seconds per base times the ratio between the
+            // referenced counter and the system timer, which is the referenced counter's own
+            // resolution. For the system timer itself the ratio is 1, so alarm or table ticks are
+            // multiplied by its seconds per base. Example: 0.001 s per tick with 1 tick per base
+            // turns a cycle of 10 into 0.01 s.
             var osCounterContainer = ModuleManager.GetReferenceTarget(counterReference) as IOsCounter;
             double systemTimerResolution = GetCounterResolution(systemTimer);
 
@@ -518,7 +520,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                 }
             }
 
-            return systemTimerResolution / counterOffSet;
+            return systemTimerResolution * counterOffSet;
         }
 
         /// <summary>
@@ -618,7 +620,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             // A blank counter reference cannot be scaled into seconds, so it is rejected.
             if (string.IsNullOrWhiteSpace(osAlarmContainer.OsAlarmCounterRef))
             {
-                throw new BuildDataImporterException(string.Format("OsAlarmCounterRef for {0} must not be null.", osCounterContainer.GetName()));
+                throw new BuildDataImporterException(string.Format("OsAlarmCounterRef for {0} must not be null.", osAlarmContainer.GetName()));
             }
 
             double counterResolutionFactor = CalculateCounterTickTimeFactor(osAlarmContainer.OsAlarmCounterRef, osCounterContainer);
