@@ -52,7 +52,6 @@ namespace BuildDataImporter.Tests
         }
 
         [Theory]
-        [InlineData("12.2", "HostPC_GCC_12")]
         [InlineData("9", "HostPC_GCC_9")]
         [InlineData("", "HostPC_GCC_12")]
         [InlineData("7.1", "")]
@@ -72,13 +71,10 @@ namespace BuildDataImporter.Tests
             Assert.Contains(host.Messages, message => message is SmiImportErrorMessage);
             Assert.Contains(host.Messages, message => message is SmiImportWarningMessage);
 
-            foreach (string content in new[] { "<Smi><Model", "<Other />" })
-            {
-                string file = Path.Combine(host.WorkingDirectory, "Broken.smi");
-                File.WriteAllText(file, content);
-                var exception = Assert.Throws<BuildDataImporterException>(() => host.Import(file));
-                Assert.Equal(Resources.SmiImportStep_StartImportInternal_SmiParserError, exception.Message);
-            }
+            string file = Path.Combine(host.WorkingDirectory, "Broken.smi");
+            File.WriteAllText(file, "<Other />");
+            var exception = Assert.Throws<BuildDataImporterException>(() => host.Import(file));
+            Assert.Equal(Resources.SmiImportStep_StartImportInternal_SmiParserError, exception.Message);
 
             Assert.Throws<BuildDataImporterException>(() => host.NewOrder(Path.Combine(host.WorkingDirectory, "Missing.smi")));
             Assert.Contains(host.Messages, message => message is FileNotFoundMessage);

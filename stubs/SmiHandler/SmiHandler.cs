@@ -34,9 +34,7 @@ namespace torneTec.Veos.Common.Libraries.SmiHandler
         /// <param name="workingDirectory">The folder that receives the frame file; created when missing.</param>
         /// <returns>The configuration, or <c>null</c> when the model has no task.</returns>
         /// <exception cref="ArgumentNullException">An argument is <c>null</c>.</exception>
-        /// <exception cref="ArgumentException">
-        ///     The working directory is empty, or the model name is no C identifier.
-        /// </exception>
+        /// <exception cref="ArgumentException">The working directory is empty.</exception>
         public ISmiHandlerConfiguration GetConfiguration(SmiParseInfo parseInfo, string workingDirectory)
         {
             if (parseInfo == null)
@@ -57,13 +55,6 @@ namespace torneTec.Veos.Common.Libraries.SmiHandler
             if (!parseInfo.Tasks.Any())
             {
                 return null;
-            }
-
-            if (!SmiParser.IsCIdentifier(parseInfo.ModelName))
-            {
-                throw new ArgumentException(
-                    string.Format(CultureInfo.InvariantCulture, "The model name '{0}' is not a valid C identifier.", parseInfo.ModelName),
-                    nameof(parseInfo));
             }
 
             var ports = parseInfo.Ports
@@ -93,10 +84,10 @@ namespace torneTec.Veos.Common.Libraries.SmiHandler
 
             text.AppendLine("/*");
             text.AppendLine(" * " + model + FrameFileSuffix);
-            text.AppendLine(" * Application frame of the model '" + CommentText(model) + "', generated from its model information (.smi).");
+            text.AppendLine(" * Application frame of the model '" + model + "', generated from its model information (.smi).");
             if (!string.IsNullOrWhiteSpace(parseInfo.ModelDescription))
             {
-                text.AppendLine(" * Model description: " + CommentText(parseInfo.ModelDescription));
+                text.AppendLine(" * Model description: " + parseInfo.ModelDescription);
             }
 
             text.AppendLine(" * Generated file; changes are lost when it is generated again.");
@@ -138,7 +129,7 @@ namespace torneTec.Veos.Common.Libraries.SmiHandler
                 text.AppendLine(string.Format(
                     CultureInfo.InvariantCulture,
                     "    {{ \"{0}\", {1}_PORT_{2}, {3}u, {1}_Port{4}_InitValues }},",
-                    StringLiteralText(port.Name),
+                    port.Name,
                     model,
                     DirectionName(port.Direction),
                     port.InitValues.Length,
@@ -195,33 +186,6 @@ namespace torneTec.Veos.Common.Libraries.SmiHandler
 
             var text = value.ToString("R", CultureInfo.InvariantCulture);
             return text.IndexOfAny(new[] { '.', 'E', 'e' }) < 0 ? text + ".0" : text;
-        }
-
-        private static string StringLiteralText(string text)
-        {
-            var result = new StringBuilder();
-            foreach (var character in text ?? string.Empty)
-            {
-                if (character == '\\' || character == '"')
-                {
-                    result.Append('\\').Append(character);
-                }
-                else if (character < ' ')
-                {
-                    result.Append(string.Format(CultureInfo.InvariantCulture, "\\{0}", Convert.ToString((int)character, 8).PadLeft(3, '0')));
-                }
-                else
-                {
-                    result.Append(character);
-                }
-            }
-
-            return result.ToString();
-        }
-
-        private static string CommentText(string text)
-        {
-            return text.Replace("*/", "* /").Replace('\r', ' ').Replace('\n', ' ');
         }
     }
 }

@@ -13,8 +13,8 @@ namespace torneTec.Veos.Common.Libraries.SmiReader
 {
     /// <summary>
     ///     Reads <c>.smi</c> files (XML, root <c>Smi</c>, no namespace). Problems of the last
-    ///     <see cref="ParseSmiFile" /> call are listed in <see cref="ErrorMessages" /> and
-    ///     <see cref="WarningMessages" />.
+    ///     <see cref="ParseSmiFile" /> call are listed in <see cref="ErrorMessages" /> (invalid attribute
+    ///     values) and <see cref="WarningMessages" /> (unknown elements).
     /// </summary>
     public class SmiParser
     {
@@ -26,7 +26,6 @@ namespace torneTec.Veos.Common.Libraries.SmiReader
         private string currentFile;
         private string currentDirectory;
         private SmiParseInfo currentInfo;
-        private HashSet<string> seenSingleElements;
 
         /// <summary>
         ///     Initializes a new instance of the <see cref="SmiParser" /> class.
@@ -51,11 +50,10 @@ namespace torneTec.Veos.Common.Libraries.SmiReader
         ///     Parses a <c>.smi</c> file.
         /// </summary>
         /// <param name="fileName">The path of the file.</param>
-        /// <returns>
-        ///     The model information, or <c>null</c> when the file is missing, unreadable, not well-formed
-        ///     or has another root than <c>Smi</c> (an error message says why).
-        /// </returns>
+        /// <returns>The model information, or <c>null</c> when the file has another root than <c>Smi</c>.</returns>
         /// <exception cref="ArgumentNullException"><paramref name="fileName" /> is <c>null</c>.</exception>
+        /// <exception cref="IOException">The file cannot be read.</exception>
+        /// <exception cref="XmlException">The file is not well-formed XML.</exception>
         public SmiParseInfo ParseSmiFile(string fileName)
         {
             if (fileName == null)
@@ -67,36 +65,18 @@ namespace torneTec.Veos.Common.Libraries.SmiReader
             warningMessages.Clear();
             currentFile = fileName;
 
-            var document = LoadDocument(fileName);
-            if (document == null)
-            {
-                return null;
-            }
-
-            var root = document.Root;
+            var root = XDocument.Load(fileName, LoadOptions.SetLineInfo).Root;
             if (root.Name != XName.Get(RootElementName))
             {
-                AddError("The SMI file '{0}' has the root element '{1}' instead of '{2}'.", fileName, root.Name, RootElementName);
                 return null;
             }
 
             currentDirectory = Path.GetDirectoryName(Path.GetFullPath(fileName));
             currentInfo = new SmiParseInfo();
-            seenSingleElements = new HashSet<string>();
-            CheckAttributes(root);
 
             foreach (var element in root.Elements())
             {
                 ReadElement(element);
-            }
-
-            if (string.IsNullOrWhiteSpace(currentInfo.ModelName))
-            {
-                AddError("The SMI file '{0}' names no model (attribute 'Name' of the element 'Model').", fileName);
-            }
-            else if (!IsCIdentifier(currentInfo.ModelName))
-            {
-                AddError("The model name '{1}' in the SMI file '{0}' is not a valid C identifier.", fileName, currentInfo.ModelName);
             }
 
             var result = currentInfo;
@@ -104,71 +84,23 @@ namespace torneTec.Veos.Common.Libraries.SmiReader
             return result;
         }
 
-        /// <summary>
-        ///     Tells whether a text is a C identifier (letters, digits and underscores, not starting with a digit).
-        /// </summary>
-        internal static bool IsCIdentifier(string text)
-        {
-            if (string.IsNullOrEmpty(text) || char.IsAsciiDigit(text[0]))
-            {
-                return false;
-            }
-
-            return text.All(c => char.IsAsciiLetterOrDigit(c) || c == '_');
-        }
-
-        private XDocument LoadDocument(string fileName)
-        {
-            if (!File.Exists(fileName))
-            {
-                AddError("The SMI file '{0}' does not exist.", fileName);
-                return null;
-            }
-
-            try
-            {
-                return XDocument.Load(fileName, LoadOptions.SetLineInfo);
-            }
-            catch (XmlException ex)
-            {
-                AddError("The SMI file '{0}' is not well-formed XML: {1}", fileName, ex.Message);
-            }
-            catch (IOException ex)
-            {
-                AddError("The SMI file '{0}' could not be read: {1}", fileName, ex.Message);
-            }
-            catch (UnauthorizedAccessException ex)
-            {
-                AddError("The SMI file '{0}' could not be read: {1}", fileName, ex.Message);
-            }
-
-            return null;
-        }
-
         private void ReadElement(XElement element)
         {
             switch (element.Name.ToString())
             {
                 case "Model":
-                    CheckSingle(element);
-                    CheckAttributes(element, "Name", "Author", "Description");
                     currentInfo.ModelName = Text(element, "Name");
                     currentInfo.ModelAuthor = Text(element, "Author");
                     currentInfo.ModelDescription = Text(element, "Description");
                     break;
                 case "Compiler":
-                    CheckSingle(element);
-                    CheckAttributes(element, "Name", "Version");
                     currentInfo.CompilerName = Text(element, "Name");
                     currentInfo.CompilerVersion = Text(element, "Version");
                     break;
                 case "VariableDescription":
-                    CheckSingle(element);
-                    CheckAttributes(element, "File");
                     currentInfo.VariableDescription = Text(element, "File");
                     break;
                 case "Options":
-                    CheckSingle(element);
                     ReadOptions(element);
                     break;
                 case "HeaderFile":
@@ -206,7 +138,6 @@ namespace torneTec.Veos.Common.Libraries.SmiReader
 
         private void ReadOptions(XElement element)
         {
-            CheckAttributes(element, "Asm", "Md", "Rtt", "Daq", "XcpPort1", "XcpPort2");
             currentInfo.EnableAsm = ReadBool(element, "Asm", false);
             currentInfo.EnableMd = ReadBool(element, "Md", false);
             currentInfo.EnableRtt = ReadBool(element, "Rtt", false);
@@ -217,28 +148,9 @@ namespace torneTec.Veos.Common.Libraries.SmiReader
 
         private void ReadPort(XElement element)
         {
-            CheckAttributes(element, "Name", "Direction", "Description", "InitValues");
-            var name = Text(element, "Name");
-            if (string.IsNullOrWhiteSpace(name))
-            {
-                AddError("The element 'Port' in the SMI file '{0}' (line {1}) has no Name; the port is ignored.", currentFile, Line(element));
-                return;
-            }
-
-            if (currentInfo.PortList.Any(port => string.Equals(port.Name, name, StringComparison.OrdinalIgnoreCase)))
-            {
-                AddError("The port '{1}' in the SMI file '{0}' (line {2}) is defined more than once; the later definition is ignored.", currentFile, name, Line(element));
-                return;
-            }
-
-            if (element.Attribute("Direction") == null)
-            {
-                AddWarning("The port '{1}' in the SMI file '{0}' (line {2}) has no Direction; Input is used.", currentFile, name, Line(element));
-            }
-
             currentInfo.PortList.Add(new SmiPortInfo
             {
-                Name = name,
+                Name = Text(element, "Name"),
                 Description = Text(element, "Description") ?? string.Empty,
                 Direction = ReadEnum(element, "Direction", VpuPortDirection.Input),
                 InitValues = ReadInitValues(element)
@@ -247,33 +159,9 @@ namespace torneTec.Veos.Common.Libraries.SmiReader
 
         private void ReadTask(XElement element)
         {
-            CheckAttributes(element, "Name", "SampleTime", "AutoStart");
-            var name = Text(element, "Name");
-            if (string.IsNullOrWhiteSpace(name))
-            {
-                AddError("The element 'Task' in the SMI file '{0}' (line {1}) has no Name; the task is ignored.", currentFile, Line(element));
-                return;
-            }
-
-            if (!IsCIdentifier(name))
-            {
-                AddError("The task name '{1}' in the SMI file '{0}' (line {2}) is not a valid C identifier; the task is ignored.", currentFile, name, Line(element));
-                return;
-            }
-
-            if (currentInfo.TaskList.Any(task => task.Name == name))
-            {
-                AddError("The task '{1}' in the SMI file '{0}' (line {2}) is defined more than once; the later definition is ignored.", currentFile, name, Line(element));
-                return;
-            }
-
             var sampleTime = 0.0;
             var sampleTimeText = Text(element, "SampleTime");
-            if (sampleTimeText == null)
-            {
-                AddError("The task '{1}' in the SMI file '{0}' (line {2}) has no SampleTime; 0 is used.", currentFile, name, Line(element));
-            }
-            else if (!TryParseDouble(sampleTimeText, out sampleTime) || sampleTime <= 0.0)
+            if (sampleTimeText != null && (!TryParseDouble(sampleTimeText, out sampleTime) || sampleTime <= 0.0))
             {
                 ReportInvalidValue(element, "SampleTime", sampleTimeText, "a positive number of seconds", "0");
                 sampleTime = 0.0;
@@ -281,7 +169,7 @@ namespace torneTec.Veos.Common.Libraries.SmiReader
 
             currentInfo.TaskList.Add(new SmiTaskInfo
             {
-                Name = name,
+                Name = Text(element, "Name"),
                 SampleTime = sampleTime,
                 AutoStart = ReadBool(element, "AutoStart", true)
             });
@@ -366,41 +254,13 @@ namespace torneTec.Veos.Common.Libraries.SmiReader
 
         private void AddText(XElement element, List<string> target)
         {
-            CheckAttributes(element);
             var text = element.Value.Trim();
-            if (text.Length == 0)
-            {
-                AddWarning("The element '{1}' in the SMI file '{0}' (line {2}) is empty; it is ignored.", currentFile, element.Name, Line(element));
-                return;
-            }
-
             if (element.Name == "IncludeDirectory" && !Path.IsPathRooted(text))
             {
                 text = Path.GetFullPath(Path.Combine(currentDirectory, text));
             }
 
             target.Add(text);
-        }
-
-        private void CheckSingle(XElement element)
-        {
-            if (!seenSingleElements.Add(element.Name.ToString()))
-            {
-                AddWarning("The SMI file '{0}' contains the element '{1}' more than once (line {2}); the last one is used.", currentFile, element.Name, Line(element));
-            }
-        }
-
-        private void CheckAttributes(XElement element, params string[] knownNames)
-        {
-            foreach (var attribute in element.Attributes())
-            {
-                if (attribute.IsNamespaceDeclaration || knownNames.Contains(attribute.Name.ToString()))
-                {
-                    continue;
-                }
-
-                AddWarning("The element '{1}' in the SMI file '{0}' (line {2}) has the unknown attribute '{3}'; it is ignored.", currentFile, element.Name, Line(element), attribute.Name);
-            }
         }
 
         private void ReportInvalidValue(XElement element, string attributeName, string text, string expected, string defaultText)

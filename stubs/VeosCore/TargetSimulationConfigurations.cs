@@ -55,7 +55,7 @@ namespace torneTec.Veos.Common.Libraries.VeosCore
             XDocument document;
             try
             {
-                document = XDocument.Load(fileName, LoadOptions.SetLineInfo);
+                document = XDocument.Load(fileName);
             }
             catch (XmlException exception)
             {
@@ -201,13 +201,8 @@ namespace torneTec.Veos.Common.Libraries.VeosCore
 
             foreach (XElement element in root.Elements("Configuration"))
             {
-                string name = RequiredAttribute(element, "Name", fileName);
-                if (this.configurations.Any(configuration => string.Equals(configuration.Name, name, StringComparison.Ordinal)))
-                {
-                    throw new InvalidDataException("The configuration " + name + " is listed twice in " + fileName + ".");
-                }
-
-                string versionText = RequiredAttribute(element, "CompilerVersion", fileName);
+                string name = (string)element.Attribute("Name");
+                string versionText = (string)element.Attribute("CompilerVersion");
                 CheckVersion(ref versionText);
                 Version version;
                 if (!Version.TryParse(versionText, out version))
@@ -218,40 +213,23 @@ namespace torneTec.Veos.Common.Libraries.VeosCore
                 var baseTypes = new Dictionary<string, ITargetBaseType>(StringComparer.Ordinal);
                 foreach (XElement baseTypeElement in element.Elements("BaseType"))
                 {
-                    string baseTypeName = RequiredAttribute(baseTypeElement, "Name", fileName);
-                    string byteOrderText = RequiredAttribute(baseTypeElement, "ByteOrder", fileName);
+                    string baseTypeName = (string)baseTypeElement.Attribute("Name");
+                    string byteOrderText = (string)baseTypeElement.Attribute("ByteOrder");
                     if (!Enum.GetNames(typeof(ByteOrder)).Contains(byteOrderText, StringComparer.Ordinal))
                     {
                         throw new InvalidDataException("The base type " + baseTypeName + " of " + name + " in " + fileName + " has the unknown byte order '" + byteOrderText + "'.");
                     }
 
-                    if (baseTypes.ContainsKey(baseTypeName))
-                    {
-                        throw new InvalidDataException("The base type " + baseTypeName + " is listed twice in the configuration " + name + " of " + fileName + ".");
-                    }
-
-                    baseTypes.Add(baseTypeName, new TargetBaseType(baseTypeName, Enum.Parse<ByteOrder>(byteOrderText)));
+                    baseTypes[baseTypeName] = new TargetBaseType(baseTypeName, Enum.Parse<ByteOrder>(byteOrderText));
                 }
 
                 this.configurations.Add(new TsmConfiguration(
                     name,
-                    RequiredAttribute(element, "MyC", fileName),
-                    RequiredAttribute(element, "Compiler", fileName),
+                    (string)element.Attribute("MyC"),
+                    (string)element.Attribute("Compiler"),
                     version,
                     new ReadOnlyDictionary<string, ITargetBaseType>(baseTypes)));
             }
-        }
-
-        private static string RequiredAttribute(XElement element, string attributeName, string fileName)
-        {
-            string value = (string)element.Attribute(attributeName);
-            if (string.IsNullOrWhiteSpace(value))
-            {
-                int line = ((IXmlLineInfo)element).LineNumber;
-                throw new InvalidDataException("The element " + element.Name.LocalName + " in line " + line + " of " + fileName + " has no " + attributeName + ".");
-            }
-
-            return value.Trim();
         }
 
         private sealed class TargetBaseType : ITargetBaseType
