@@ -7,9 +7,6 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter {
 	/// </summary>
 	public class BuildDataImporterException : Exception {
 
-		public BuildDataImporterException() {
-		}
-
 		public BuildDataImporterException(string message)
 			: base(message) {
 		}

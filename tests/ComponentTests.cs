@@ -19,8 +19,14 @@ namespace BuildDataImporter.Tests
         {
             using var host = new TestHost();
             Directory.CreateDirectory("relative-wd");
-
-            Assert.Equal(Path.Combine(Directory.GetCurrentDirectory(), "relative-wd"), host.Importer.CreateImportOrder("relative-wd").WorkingDirectory);
+            try
+            {
+                Assert.Equal(Path.Combine(Directory.GetCurrentDirectory(), "relative-wd"), host.Importer.CreateImportOrder("relative-wd").WorkingDirectory);
+            }
+            finally
+            {
+                Directory.Delete("relative-wd");
+            }
 
             foreach (string invalid in new[] { Path.Combine(host.WorkingDirectory, "missing"), " " })
             {

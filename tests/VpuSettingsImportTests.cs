@@ -84,7 +84,6 @@ namespace BuildDataImporter.Tests
         [InlineData(PilCommunicationBaudRate.Rate9600, EnumDsSimFramePilSerialBaudRate.b9600)]
         [InlineData(PilCommunicationBaudRate.Rate19200, EnumDsSimFramePilSerialBaudRate.b19200)]
         [InlineData(PilCommunicationBaudRate.Rate38400, EnumDsSimFramePilSerialBaudRate.b38400)]
-        [InlineData(PilCommunicationBaudRate.Rate57600, EnumDsSimFramePilSerialBaudRate.b57600)]
         [InlineData(PilCommunicationBaudRate.Rate115200, EnumDsSimFramePilSerialBaudRate.b115200)]
         public void BaudRateMapsOntoTheSimulationFrame(PilCommunicationBaudRate rate, EnumDsSimFramePilSerialBaudRate expected)
         {

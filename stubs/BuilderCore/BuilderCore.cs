@@ -29,28 +29,6 @@ namespace torneTec.Veos.Common.Libraries.BuilderCore
             private readonly object stackLock = new object();
             private readonly Stack<IOffSimMessage> contexts = new Stack<IOffSimMessage>();
 
-            public int ContextDepth
-            {
-                get
-                {
-                    lock (this.stackLock)
-                    {
-                        return this.contexts.Count;
-                    }
-                }
-            }
-
-            public IOffSimMessage CurrentContext
-            {
-                get
-                {
-                    lock (this.stackLock)
-                    {
-                        return this.contexts.Count == 0 ? null : this.contexts.Peek();
-                    }
-                }
-            }
-
             public void OpenContext(IOffSimMessage contextMessage, bool collapsed)
             {
                 // The stand-in shows no contexts, so whether one is folded does not matter.

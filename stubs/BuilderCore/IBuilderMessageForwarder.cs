@@ -11,16 +11,6 @@ namespace torneTec.Veos.Common.Libraries.BuilderCore
     public interface IBuilderMessageForwarder
     {
         /// <summary>
-        /// The number of open contexts.
-        /// </summary>
-        int ContextDepth { get; }
-
-        /// <summary>
-        /// The message that opened the innermost context; null when none is open.
-        /// </summary>
-        IOffSimMessage CurrentContext { get; }
-
-        /// <summary>
         /// Opens a context headed by the message; collapsed means the context is shown folded.
         /// </summary>
         void OpenContext(IOffSimMessage contextMessage, bool collapsed);

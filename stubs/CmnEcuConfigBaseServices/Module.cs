@@ -69,11 +69,6 @@ namespace torneTec.CmnEcuConfigBaseServices
             return content.ShortName;
         }
 
-        public override string ToString()
-        {
-            return ARPath;
-        }
-
         internal void Initialize(Type moduleInterface, string definitionReference, string shortName, string namespaceUri)
         {
             content.Initialize(null, moduleInterface, shortName, definitionReference);

@@ -27,15 +27,6 @@ namespace torneTec.CmnEcuConfigBaseServices
             set { content.Description = value; }
         }
 
-        /// <summary>
-        /// Gets the definition reference: the parent's definition reference plus "/" plus the property name,
-        /// e.g. "/torneTec_Sim/Os/OsCounter".
-        /// </summary>
-        public string DefinitionReference
-        {
-            get { return content.DefinitionReference; }
-        }
-
         internal ElementContent Content
         {
             get { return content; }

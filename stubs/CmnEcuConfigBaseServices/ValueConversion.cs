@@ -8,7 +8,7 @@ namespace torneTec.CmnEcuConfigBaseServices
 {
     /// <summary>
     /// Parameter types are bool, integers, floating point numbers, string and enums, each also nullable.
-    /// Texts are "true"/"false" (also "1"/"0" when read), invariant numbers and enum member names.
+    /// Texts are "true"/"false", invariant numbers and enum member names.
     /// </summary>
     internal static class ValueConversion
     {
@@ -29,17 +29,13 @@ namespace torneTec.CmnEcuConfigBaseServices
             switch (Type.GetTypeCode(plain))
             {
                 case TypeCode.Boolean:
-                case TypeCode.SByte:
                 case TypeCode.Byte:
                 case TypeCode.Int16:
                 case TypeCode.UInt16:
                 case TypeCode.Int32:
                 case TypeCode.UInt32:
                 case TypeCode.Int64:
-                case TypeCode.UInt64:
-                case TypeCode.Single:
                 case TypeCode.Double:
-                case TypeCode.Decimal:
                 case TypeCode.String:
                     return true;
                 default:
@@ -82,9 +78,7 @@ namespace torneTec.CmnEcuConfigBaseServices
             {
                 case TypeCode.Boolean:
                     return BooleanValue;
-                case TypeCode.Single:
                 case TypeCode.Double:
-                case TypeCode.Decimal:
                     return FloatValue;
                 case TypeCode.String:
                     return TextualValue;
@@ -167,9 +161,6 @@ namespace torneTec.CmnEcuConfigBaseServices
                 case double doubleValue:
                     text = doubleValue.ToString("R", CultureInfo.InvariantCulture);
                     return double.IsFinite(doubleValue);
-                case float floatValue:
-                    text = floatValue.ToString("R", CultureInfo.InvariantCulture);
-                    return float.IsFinite(floatValue);
                 case IFormattable formattable:
                     text = formattable.ToString(null, CultureInfo.InvariantCulture);
                     return true;
@@ -215,7 +206,6 @@ namespace torneTec.CmnEcuConfigBaseServices
             {
                 case TypeCode.Boolean:
                     return TryParseBoolean(trimmed, out value);
-                case TypeCode.Single:
                 case TypeCode.Double:
                     double doubleValue;
                     if (!double.TryParse(trimmed, NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue))
@@ -223,16 +213,7 @@ namespace torneTec.CmnEcuConfigBaseServices
                         return false;
                     }
 
-                    value = plain == typeof(float) ? (object)(float)doubleValue : doubleValue;
-                    return true;
-                case TypeCode.Decimal:
-                    decimal decimalValue;
-                    if (!decimal.TryParse(trimmed, NumberStyles.Float, CultureInfo.InvariantCulture, out decimalValue))
-                    {
-                        return false;
-                    }
-
-                    value = decimalValue;
+                    value = doubleValue;
                     return true;
                 default:
                     return TryParseInteger(trimmed, plain, out value);
@@ -242,11 +223,11 @@ namespace torneTec.CmnEcuConfigBaseServices
         private static bool TryParseBoolean(string text, out object value)
         {
             value = null;
-            if (string.Equals(text, "true", StringComparison.OrdinalIgnoreCase) || text == "1")
+            if (string.Equals(text, "true", StringComparison.OrdinalIgnoreCase))
             {
                 value = true;
             }
-            else if (string.Equals(text, "false", StringComparison.OrdinalIgnoreCase) || text == "0")
+            else if (string.Equals(text, "false", StringComparison.OrdinalIgnoreCase))
             {
                 value = false;
             }
@@ -259,16 +240,8 @@ namespace torneTec.CmnEcuConfigBaseServices
             value = null;
             try
             {
-                if (type == typeof(ulong))
-                {
-                    value = ulong.Parse(text, NumberStyles.Integer, CultureInfo.InvariantCulture);
-                }
-                else
-                {
-                    long longValue = long.Parse(text, NumberStyles.Integer, CultureInfo.InvariantCulture);
-                    value = Convert.ChangeType(longValue, type, CultureInfo.InvariantCulture);
-                }
-
+                long longValue = long.Parse(text, NumberStyles.Integer, CultureInfo.InvariantCulture);
+                value = Convert.ChangeType(longValue, type, CultureInfo.InvariantCulture);
                 return true;
             }
             catch (FormatException)

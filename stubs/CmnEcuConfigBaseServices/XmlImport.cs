@@ -103,9 +103,7 @@ namespace torneTec.CmnEcuConfigBaseServices
             XmlElement description = AutosarXml.ChildElement(containerElement, AutosarXml.Desc);
             if (description != null)
             {
-                // Plain text is taken as written; text in child elements (<L-2>) without the layout around it.
-                bool hasElements = description.ChildNodes.OfType<XmlElement>().Any();
-                content.Description = hasElements ? description.InnerText.Trim() : description.InnerText;
+                content.Description = description.InnerText;
             }
 
             foreach (string valuesName in new[] { AutosarXml.ParameterValues, AutosarXml.ReferenceValues })

@@ -11,8 +11,7 @@ using torneTec.Veos.Common.Libraries.BuilderTypes.IO;
 namespace torneTec.Veos.Host
 {
     /// <summary>
-    /// A make package as the host builds it. All lists start empty; a list set to null counts as
-    /// empty.
+    /// A make package as the host builds it. All lists start empty.
     /// </summary>
     public class MakePackage : IOperatingSystemMakePackage, ILifecycleMakePackage
     {
@@ -36,7 +35,7 @@ namespace torneTec.Veos.Host
         {
             get
             {
-                List<ITaskTriggering> tasks = OrEmpty(this.TaskRegistrations).ToList();
+                IList<ITaskTriggering> tasks = this.TaskRegistrations;
                 return tasks.All(task => task != null && !string.IsNullOrWhiteSpace(task.TaskName))
                     && tasks.Select(task => task.TaskName).Distinct(StringComparer.Ordinal).Count() == tasks.Count;
             }
@@ -49,46 +48,36 @@ namespace torneTec.Veos.Host
         {
             get
             {
-                IEnumerable<string> functions = OrEmpty(this.InitializationFunctions)
-                    .Concat(OrEmpty(this.StartupFunctions).SelectMany(phase => OrEmpty(phase.Value)))
-                    .Concat(OrEmpty(this.TerminateFunction));
+                IEnumerable<string> functions = this.InitializationFunctions
+                    .Concat(this.StartupFunctions.SelectMany(phase => phase.Value))
+                    .Concat(this.TerminateFunction);
                 return functions.All(function => !string.IsNullOrWhiteSpace(function));
             }
         }
 
         IEnumerable<ICodeFileDescriptor> IMakePackage.ApplicationFiles
         {
-            get { return OrEmpty(this.ApplicationFiles); }
+            get { return this.ApplicationFiles; }
         }
 
         IEnumerable<ICodeFileDescriptor> IMakePackage.FrameFiles
         {
-            get { return OrEmpty(this.FrameFiles); }
+            get { return this.FrameFiles; }
         }
 
         IEnumerable<ITaskTriggering> IOperatingSystemMakePackage.TaskRegistrations
         {
-            get { return OrEmpty(this.TaskRegistrations); }
+            get { return this.TaskRegistrations; }
         }
 
         IEnumerable<string> ILifecycleMakePackage.InitializationFunctions
         {
-            get { return OrEmpty(this.InitializationFunctions); }
-        }
-
-        IDictionary<StartupPhase, IList<string>> ILifecycleMakePackage.StartupFunctions
-        {
-            get { return this.StartupFunctions ?? new Dictionary<StartupPhase, IList<string>>(); }
+            get { return this.InitializationFunctions; }
         }
 
         IEnumerable<string> ILifecycleMakePackage.TerminateFunction
         {
-            get { return OrEmpty(this.TerminateFunction); }
-        }
-
-        private static IEnumerable<T> OrEmpty<T>(IEnumerable<T> items)
-        {
-            return items ?? Enumerable.Empty<T>();
+            get { return this.TerminateFunction; }
         }
     }
 }

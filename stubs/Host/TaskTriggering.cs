@@ -1,6 +1,5 @@
 // Stand-in for the host program's own data classes (torneTec.Veos.Host): a task registration of a make package.
 
-using System.Globalization;
 using torneTec.Veos.Common.Libraries.BuilderTypes.Build.OperatingSystem;
 
 namespace torneTec.Veos.Host
@@ -19,10 +18,5 @@ namespace torneTec.Veos.Host
         public string TaskName { get; }
 
         public double TaskCycleTime { get; }
-
-        public override string ToString()
-        {
-            return this.TaskName + " (" + this.TaskCycleTime.ToString(CultureInfo.InvariantCulture) + " s)";
-        }
     }
 }

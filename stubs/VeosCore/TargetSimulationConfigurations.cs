@@ -287,11 +287,6 @@ namespace torneTec.Veos.Common.Libraries.VeosCore
             public Version CompilerVersion { get; }
 
             public IDictionary<string, ITargetBaseType> TargetBaseTypes { get; }
-
-            public override string ToString()
-            {
-                return this.Name;
-            }
         }
     }
 }

@@ -42,11 +42,6 @@ namespace torneTec.Veos.Common.Libraries.VeosTypes
             public string Value { get; }
 
             public string LinkInfo { get; }
-
-            public override string ToString()
-            {
-                return this.Value ?? string.Empty;
-            }
         }
     }
 }

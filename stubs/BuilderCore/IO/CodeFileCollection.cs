@@ -12,12 +12,7 @@ namespace torneTec.Veos.Common.Libraries.BuilderCore.IO
     {
         public CodeFileCollection(ITargetPlatform targetPlatform)
         {
-            this.TargetPlatform = targetPlatform;
+            // No caller reads the platform back, so the stand-in does not keep it.
         }
-
-        /// <summary>
-        /// The platform the files are built for (the very instance given at creation).
-        /// </summary>
-        public ITargetPlatform TargetPlatform { get; }
     }
 }

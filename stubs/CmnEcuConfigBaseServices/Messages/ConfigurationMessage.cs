@@ -74,11 +74,6 @@ namespace torneTec.CmnEcuConfigBaseServices.Messages
         {
             get { return string.Format(CultureInfo.InvariantCulture, textFormat, parameters.Select(parameter => (object)parameter.Value).ToArray()); }
         }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "{0} {1}-{2}-{3}: {4}", Severity, ModuleName, SubModuleNumber, MessageCode, Text);
-        }
     }
 
     /// <summary>

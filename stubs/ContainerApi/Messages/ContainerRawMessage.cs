@@ -1,7 +1,6 @@
 // Stand-in for the outside library ContainerApi (torneTec.SystemDesk.ContainerManager.ContainerApi.Messages): the plain message the reader and extractor report.
 
 using System.Collections.Generic;
-using System.Linq;
 
 namespace torneTec.SystemDesk.ContainerManager.ContainerApi.Messages
 {
@@ -80,12 +79,6 @@ namespace torneTec.SystemDesk.ContainerManager.ContainerApi.Messages
         public IEnumerable<IParameterListItem> Parameters
         {
             get { return this.parameters; }
-        }
-
-        public override string ToString()
-        {
-            return string.Format("{0} {1} {2}.{3}.{4}: {5}", Severity, ModuleName, MainModuleNumber, SubModuleNumber, MessageCode,
-                string.Join(", ", this.parameters.Select(parameter => parameter.Value)));
         }
 
         /// <summary>

@@ -7,12 +7,6 @@ namespace torneTec.SystemDesk.ContainerManager.ContainerApi.Messages
     /// </summary>
     public static class MessageSeverity
     {
-        public const Severity None = Severity.None;
-        public const Severity Info = Severity.Info;
-        public const Severity Advice = Severity.Advice;
         public const Severity Warning = Severity.Warning;
-        public const Severity Error = Severity.Error;
-        public const Severity InstallationError = Severity.InstallationError;
-        public const Severity InternalError = Severity.InternalError;
     }
 }

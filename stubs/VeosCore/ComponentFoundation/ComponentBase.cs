@@ -14,7 +14,6 @@ namespace torneTec.Veos.Common.Libraries.VeosCore.ComponentFoundation
     public abstract class ComponentBase
     {
         private readonly List<object> parts = new List<object>();
-        private bool started;
 
         protected ComponentBase()
         {
@@ -23,17 +22,10 @@ namespace torneTec.Veos.Common.Libraries.VeosCore.ComponentFoundation
         /// <summary>
         /// Creates the parts, then connects the required ports.
         /// </summary>
-        /// <exception cref="InvalidOperationException">The component was started before.</exception>
         public void Start()
         {
-            if (this.started)
-            {
-                throw new InvalidOperationException("The component " + this.GetType().Name + " has already been started.");
-            }
-
             this.CreateParts();
             this.ConnectRequiredInternal();
-            this.started = true;
         }
 
         /// <summary>
@@ -42,15 +34,10 @@ namespace torneTec.Veos.Common.Libraries.VeosCore.ComponentFoundation
         /// <typeparamref name="T" />.
         /// </summary>
         /// <exception cref="InvalidOperationException">
-        /// The component was not started, provides no such port, or has no part implementing it.
+        /// The component provides no such port, or has no part implementing it.
         /// </exception>
         public T GetPort<T>() where T : class
         {
-            if (!this.started)
-            {
-                throw new InvalidOperationException("The component " + this.GetType().Name + " has not been started.");
-            }
-
             bool provided = this.GetType()
                 .GetCustomAttributes<MultiPortProviderAttribute>(true)
                 .Any(attribute => attribute.PortType == typeof(T));

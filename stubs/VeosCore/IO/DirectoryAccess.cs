@@ -45,10 +45,5 @@ namespace torneTec.Veos.Common.Libraries.VeosCore.IO
                 .OrderBy(file => file.Name, StringComparer.Ordinal)
                 .ToArray();
         }
-
-        public override string ToString()
-        {
-            return this.FullPath;
-        }
     }
 }

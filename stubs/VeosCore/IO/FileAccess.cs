@@ -42,10 +42,5 @@ namespace torneTec.Veos.Common.Libraries.VeosCore.IO
         {
             get { return File.Exists(this.FullPath); }
         }
-
-        public override string ToString()
-        {
-            return this.FullPath;
-        }
     }
 }
