@@ -26,31 +26,11 @@ namespace torneTec.Veos.Common.Libraries.BuilderCore.IO
 
         /// <summary>
         /// A file given by its name and a directory: a relative name is taken from the directory,
-        /// a rooted one is kept. Without a name the descriptor stands for the directory itself
-        /// (and does not exist as a file).
+        /// a rooted one is kept.
         /// </summary>
         protected FileDescriptorBase(string fileName, string path)
         {
-            string combined;
-            if (string.IsNullOrWhiteSpace(fileName))
-            {
-                combined = path;
-            }
-            else if (Path.IsPathRooted(fileName) || string.IsNullOrWhiteSpace(path))
-            {
-                combined = fileName;
-            }
-            else
-            {
-                combined = Path.Combine(path, fileName);
-            }
-
-            if (string.IsNullOrWhiteSpace(combined))
-            {
-                throw new ArgumentException("A file name or a directory is required.", nameof(fileName));
-            }
-
-            this.FullPath = Path.GetFullPath(combined);
+            this.FullPath = Path.GetFullPath(Path.Combine(path ?? string.Empty, fileName ?? string.Empty));
         }
 
         public string FullPath { get; }
