@@ -1,6 +1,5 @@
 // Stand-in for the outside library BuilderCore (torneTec.Veos.Common.Libraries.BuilderCore): the builder's services, here its message forwarder.
 
-using System.Collections.Generic;
 using torneTec.Veos.Common.Libraries.VeosTypes;
 
 namespace torneTec.Veos.Common.Libraries.BuilderCore
@@ -14,7 +13,7 @@ namespace torneTec.Veos.Common.Libraries.BuilderCore
 
         public BuilderCore()
         {
-            this.MessageForwarder = new ContextStack();
+            this.MessageForwarder = new PlainMessageForwarder();
         }
 
         public static BuilderCore Default
@@ -24,29 +23,15 @@ namespace torneTec.Veos.Common.Libraries.BuilderCore
 
         public IBuilderMessageForwarder MessageForwarder { get; }
 
-        private sealed class ContextStack : IBuilderMessageForwarder
+        private sealed class PlainMessageForwarder : IBuilderMessageForwarder
         {
-            private readonly object stackLock = new object();
-            private readonly Stack<IOffSimMessage> contexts = new Stack<IOffSimMessage>();
-
+            // The stand-in shows no contexts, so opening and closing one keeps nothing.
             public void OpenContext(IOffSimMessage contextMessage, bool collapsed)
             {
-                // The stand-in shows no contexts, so whether one is folded does not matter.
-                lock (this.stackLock)
-                {
-                    this.contexts.Push(contextMessage);
-                }
             }
 
             public void RemoveContext()
             {
-                lock (this.stackLock)
-                {
-                    if (this.contexts.Count > 0)
-                    {
-                        this.contexts.Pop();
-                    }
-                }
             }
         }
     }
