@@ -9,6 +9,7 @@ using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigura
 using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurations;
 using torneTec.Veos.Common.Components.BuildDataImporter.Messages;
 using torneTec.Veos.Common.Components.BuildDataImporter.Properties;
+using torneTec.Veos.Common.Libraries.BuilderTypes.IO;
 using Xunit;
 
 namespace BuildDataImporter.Tests
@@ -22,7 +23,7 @@ namespace BuildDataImporter.Tests
             var sab = new XmlDocument();
             sab.Load(TestHost.Data("Ecu", "Sab.arxml"));
 
-            IBuildImportResult result = host.Import(TestHost.Data("Ecu", "Os.arxml"), sab, TestHost.Data("Ecu", "DsSimFrame.epc"));
+            IBuildImportResult result = host.Import(new HostFile(TestHost.Data("Ecu", "Os.arxml")), sab, TestHost.Data("Ecu", "DsSimFrame.epc"));
 
             string exported = Path.Combine(host.WorkingDirectory, "PartConfiguration_3.1.4.vscan");
             Assert.Equal(new[] { exported }, Directory.GetFiles(host.WorkingDirectory));
@@ -93,5 +94,8 @@ namespace BuildDataImporter.Tests
             Assert.Same(os.OsCounter.Single(), manager.GetReferenceTarget(alarm.OsAlarmCounterRef));
             Assert.Same(os.OsAppMode.Single(), manager.GetReferenceTarget(alarm.OsAlarmAutostart.Single().OsAlarmAppModeRef.Single()));
         }
+
+        /// <summary>A host's own file descriptor, whose string form is not its path.</summary>
+        private sealed record HostFile(string FullPath, bool Exists = true) : IFileDescriptor;
     }
 }

@@ -554,6 +554,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal
             buildData = DetermineBuildImportFormat(objectToImport);
          }
 
+         // File-based types are imported from the file's full path.
+         string path = objectToImport is FileInfo ? ((FileInfo)objectToImport).FullName : objectToImport is IFileDescriptor ? ((IFileDescriptor)objectToImport).FullPath : objectToImport.ToString();
+
          if (BuildDataType.MakePackage == buildData)
          {
             // The result stays null if the object does not match the type, for example a
@@ -563,14 +566,12 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal
 
          if (BuildDataType.Container == buildData)
          {
-            // For file-based types, ToString is used as the path. This works for strings but not
-            // for FileInfo or IFileDescriptor unless their ToString returns the path.
-            result = ContainerImportStep.CreateNewImportStep(this, objectToImport.ToString());
+            result = ContainerImportStep.CreateNewImportStep(this, path);
          }
 
          if (BuildDataType.Smi == buildData)
          {
-            result = SmiImportStep.CreateNewImportStep(this, objectToImport.ToString());
+            result = SmiImportStep.CreateNewImportStep(this, path);
          }
 
          if (BuildDataType.ModuleConfiguration == buildData)
@@ -581,7 +582,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal
             }
             else
             {
-               result = ModuleConfigurationImportStep.CreateNewImportStep(this, objectToImport.ToString());
+               result = ModuleConfigurationImportStep.CreateNewImportStep(this, path);
             }
          }
 
