@@ -17,9 +17,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Information)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             // Codes run from 1 up to 22 in this file; reusing a code would merge two messages for
             // receivers that match on codes.
             MessageCode = 1;
@@ -40,9 +40,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Error)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 2;
             // Parameters are added in order; the reason is the first and only one.
             AddParameter(reason);
@@ -63,9 +63,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Error)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 3;
             AddParameter(reason);
         }
@@ -85,9 +85,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Error)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 4;
             AddParameter(reason);
         }
@@ -106,9 +106,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Error)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 5;
         }
     }
@@ -126,9 +126,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Information)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 6;
         }
     }
@@ -146,9 +146,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Error)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 7;
         }
     }
@@ -166,9 +166,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Information)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 8;
         }
     }
@@ -186,9 +186,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Information)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 9;
         }
     }
@@ -206,9 +206,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Warning)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 10;
         }
     }
@@ -226,9 +226,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Information)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 11;
             // File name comes first and category second; receivers rely on this order.
             AddParameter(fileName);
@@ -250,9 +250,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Error)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 12;
         }
     }
@@ -272,9 +272,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Error)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 13;
         }
     }
@@ -292,9 +292,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Error)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 14;
         }
     }
@@ -313,9 +313,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Error)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 15;
         }
     }
@@ -333,9 +333,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Warning)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 16;
         }
     }
@@ -353,9 +353,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Error)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 17;
         }
     }
@@ -377,9 +377,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Error)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 18;
             // The directory is passed in an encoded file information form, not as plain text.
             AddParameter(MessageParameter.EncodeFileInformation(workingDirectory));
@@ -399,9 +399,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Error)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 19;
             AddParameter(errorMessage);
         }
@@ -422,9 +422,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             // Unlike the other messages, this warning uses DialogFormat.Output instead of
             // Archiving.
             DialogFormat = DialogFormat.Output;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 20;
             AddParameter(errorMessage);
         }
@@ -443,9 +443,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Warning)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 21;
             AddParameter(mimeType);
         }
@@ -465,9 +465,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             base(Severity.Warning)
         {
             DialogFormat = DialogFormat.Archiving;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 22;
         }
     }

@@ -15,12 +15,12 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Advice)
         {
             DialogFormat = DialogFormat.OffLine;
-            // All messages in this file share main module 99, submodule 1400 and the module name
-            // BuildDataImporter. Only MessageCode and severity tell them apart, so copy these
-            // values unchanged into any new message class.
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            // All messages in this file share the component's main module, submodule and module
+            // name. Only MessageCode and severity tell them apart, so set these three the same way
+            // in any new message class.
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 23;
             // The task name is the only parameter and fills the message's first placeholder.
             AddParameter(taskName);
@@ -41,9 +41,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             // This message takes no parameters, so its text cannot name the format that was
             // rejected.
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 24;
         }
     }
@@ -60,9 +60,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Info)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 25;
         }
     }
@@ -79,9 +79,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 26;
         }
     }
@@ -102,9 +102,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             // checking every class here, not the one above, so that no two classes share a code
             // under module 99 and submodule 1400.
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 28;
             // Parameters are positional. The value comes first and the signal name second, so
             // swapping these calls or the constructor arguments changes which text fills which
@@ -126,9 +126,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 27;
         }
     }
@@ -145,9 +145,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 29;
             // The signal name comes first, then the found count, then the expected count. For
             // example, 3 values found where 4 were expected are added as name, 3, 4. The counts
@@ -170,9 +170,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 30;
             AddParameter(definitionReference);
         }
@@ -190,9 +190,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 31;
             AddParameter(definitionReference);
         }
@@ -211,9 +211,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
         {
             // Raised at Advice, not Warning, so it ranks below most messages in this file.
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 39;
         }
     }
@@ -232,9 +232,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             // This is the only message here raised at InstallationError; the rest use Info,
             // Advice, Warning or Error.
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 40;
             AddParameter(definitionReference);
         }
@@ -252,9 +252,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 32;
             // The path is passed through EncodeFileInformation and not as a plain string, unlike
             // the name parameters elsewhere, so it is carried as file information.
@@ -274,9 +274,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 41;
             // Although the class name ends in Error, this is raised at Warning severity.
             AddParameter(portName);
@@ -295,9 +295,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 33;
             AddParameter(MessageParameter.EncodeFileInformation(filePath));
         }
@@ -317,9 +317,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             // A missing import file is reported at Advice, lower than FileNotFoundMessage, which
             // uses Warning for the same kind of path parameter.
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 34;
             AddParameter(MessageParameter.EncodeFileInformation(filePath));
         }
@@ -337,9 +337,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 35;
             // The target selection name is added as a plain string, not encoded.
             AddParameter(tsm);
@@ -358,9 +358,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 36;
             AddParameter(value);
         }
@@ -378,9 +378,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 37;
             AddParameter(MessageParameter.EncodeFileInformation(filePath));
         }
@@ -398,9 +398,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 38;
             // This reference is wrapped with EncodeValueInformation, while
             // ModuleConfigurationImportFailedMessage (code 31) and
@@ -422,9 +422,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 42;
         }
     }
@@ -442,9 +442,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 43;
             // The working directory is encoded as folder information and not as file information,
             // unlike the path messages above.
@@ -464,9 +464,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 44;
         }
     }
@@ -482,9 +482,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 45;
             // The name is added as a plain string, like UnsupportedTsmMessage (code 35).
             AddParameter(tsmName);
@@ -503,9 +503,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
             : base(Severity.Warning)
         {
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 46;
             // Both values are wrapped as value information, in this order: the member file name
             // first, then the category.
@@ -526,9 +526,9 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Messages
         {
             // Raised at Advice and takes no parameters.
             DialogFormat = DialogFormat.OffLine;
-            MainModuleNumber = 99;
-            SubModuleNumber = 1400;
-            ModuleName = "BuildDataImporter";
+            MainModuleNumber = BuildDataImporterComponent.MainModuleNumber;
+            SubModuleNumber = BuildDataImporterComponent.SubModuleNumber;
+            ModuleName = BuildDataImporterComponent.ModuleName;
             MessageCode = 47;
         }
     }
