@@ -40,7 +40,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         private void ConfigureXcpService(IModuleConfigurationPool moduleConfigurations)
         {
             // do nothing if module instance isn't contained
-            if (moduleConfigurations.GetModuleConfigurationForDefinitionReference("/torneTec_VEOS/DsXCP") == null)
+            if (moduleConfigurations.GetModuleConfigurationForDefinitionReference(ModuleConfigurationTools.XcpDefinitionReference) == null)
                 return;
             
             XcpModuleConfigurator xcpModule = new XcpModuleConfigurator(moduleConfigurations);

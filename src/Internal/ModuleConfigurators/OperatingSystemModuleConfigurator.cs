@@ -44,7 +44,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         /// <inheritdoc />
         public override string DefinitionReference
         {
-            get { return "/torneTec_Sim/Os"; }
+            get { return ModuleConfigurationTools.OperatingSystemDefinitionReference; }
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         /// </summary>
         public void InitializeFromSabConfiguration()
         {
-            var sabConfig = ModuleConfigurationTools.GetModuleConfiguration<ISab>(ModuleConfigurations, "/torneTec_Sim/Sab", ModuleManager, false);
+            var sabConfig = ModuleConfigurationTools.GetModuleConfiguration<ISab>(ModuleConfigurations, ModuleConfigurationTools.SimulatorAbstractionDefinitionReference, ModuleManager, false);
             IOs osConfig = ModuleConfiguration;
             if (sabConfig == null)
             {

@@ -1,4 +1,5 @@
 using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurationInterfaces;
+using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurations;
 
 namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurators
 {
@@ -13,9 +14,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         /// <inheritdoc />
         public override string DefinitionReference
         {
-            // Also used by OperatingSystemModuleConfigurator when looking up the simulation
-            // abstraction configuration, so both strings must match.
-            get { return "/torneTec_Sim/Sab"; }
+            get { return ModuleConfigurationTools.SimulatorAbstractionDefinitionReference; }
         }
 
         /// <summary>

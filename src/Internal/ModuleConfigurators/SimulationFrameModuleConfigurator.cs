@@ -78,7 +78,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         {
             get
             {
-                return "/torneTec_VEOS/DsSimFrame";
+                return ModuleConfigurationTools.SimulationFrameConfigurationDefinitionReference;
             }
         }
 
@@ -93,7 +93,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         {
             // Without an EcuC there is nothing to size, so the existing buffer size is kept as it
             // is.
-            IEcuC ecuC = ModuleConfigurationTools.GetModuleConfiguration<IEcuC>(this.ModuleConfigurations, "/torneTec_Sim/EcuC", this.ModuleManager, false);
+            IEcuC ecuC = ModuleConfigurationTools.GetModuleConfiguration<IEcuC>(this.ModuleConfigurations, ModuleConfigurationTools.GlobalEcuConfigurationSettingsDefinitionReference, this.ModuleManager, false);
             if (ecuC == null)
             {
                 return;
@@ -127,13 +127,13 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
 
             // Each flag is true only when a configuration for that definition reference exists in
             // the pool.
-            availableModules.DsSimFrameCanIfAvailable = this.IsModuleAvailable("/torneTec_Sim/CanIf");
-            availableModules.DsSimFrameDapAvailable = this.IsModuleAvailable("/torneTec_Sim/Dap");
-            availableModules.DsSimFrameIdBusIfAvailable = this.IsModuleAvailable("/torneTec_VEOS/DsIdBusIf");
-            availableModules.DsSimFrameOsAvailable = this.IsModuleAvailable("/torneTec_Sim/Os");
-            availableModules.DsSimFrameSFMCAvailable = this.IsModuleAvailable("/torneTec_VEOS/DsSFMC");
-            availableModules.DsSimFrameSabAvailable = this.IsModuleAvailable("/torneTec_Sim/Sab");
-            availableModules.DsSimFrameXcpAvailable = this.IsModuleAvailable("/torneTec_VEOS/DsXCP");
+            availableModules.DsSimFrameCanIfAvailable = this.IsModuleAvailable(ModuleConfigurationTools.CanInterfaceDefinitionReference);
+            availableModules.DsSimFrameDapAvailable = this.IsModuleAvailable(ModuleConfigurationTools.DataAccessPointsDefinitionReference);
+            availableModules.DsSimFrameIdBusIfAvailable = this.IsModuleAvailable(ModuleConfigurationTools.IdealizedBusSimulationDefinitionReference);
+            availableModules.DsSimFrameOsAvailable = this.IsModuleAvailable(ModuleConfigurationTools.OperatingSystemDefinitionReference);
+            availableModules.DsSimFrameSFMCAvailable = this.IsModuleAvailable(ModuleConfigurationTools.SmartFeatureManagerConfigurationDefinitionReference);
+            availableModules.DsSimFrameSabAvailable = this.IsModuleAvailable(ModuleConfigurationTools.SimulatorAbstractionDefinitionReference);
+            availableModules.DsSimFrameXcpAvailable = this.IsModuleAvailable(ModuleConfigurationTools.XcpDefinitionReference);
         }
 
         /// <summary>
@@ -188,7 +188,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             // The flag is reset on every import. Invalid C identifiers only set it, so all of them
             // get reported before the single exception at the end.
             this.errorOccurred = false;
-            IDap dataAccessPoints = ModuleConfigurationTools.GetModuleConfiguration<IDap>(this.ModuleConfigurations, "/torneTec_Sim/Dap", this.ModuleManager, false);
+            IDap dataAccessPoints = ModuleConfigurationTools.GetModuleConfiguration<IDap>(this.ModuleConfigurations, ModuleConfigurationTools.DataAccessPointsDefinitionReference, this.ModuleManager, false);
             if (dataAccessPoints == null)
             {
                 return;

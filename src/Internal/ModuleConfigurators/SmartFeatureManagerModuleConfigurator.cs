@@ -1,6 +1,7 @@
 namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurators
 {
     using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurationInterfaces;
+    using torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurations;
 
     /// <summary>
     /// The module configurator for the SmartFeatureManager module.
@@ -31,7 +32,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         {
             get
             {
-                return "/torneTec_VEOS/DsSFMC";
+                return ModuleConfigurationTools.SmartFeatureManagerConfigurationDefinitionReference;
             }
         }
 

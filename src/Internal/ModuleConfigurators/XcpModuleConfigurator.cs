@@ -36,7 +36,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         {
             get
             {
-                return "/torneTec_VEOS/DsXCP";
+                return ModuleConfigurationTools.XcpDefinitionReference;
             }
         }
 
@@ -124,7 +124,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                 service.DsXCPConfig.DsXCPTimeStampConfiguration.AddNew("TimeStampConfiguration");
             timeStampConfig.DsXCPTimeStampSize = EnumDsXCPTimeStampSize.DoubleWord;
             var osConfig =
-                ModuleConfigurationTools.GetModuleConfiguration<IOs>(ModuleConfigurations, "/torneTec_Sim/Os", ModuleManager, true);
+                ModuleConfigurationTools.GetModuleConfiguration<IOs>(ModuleConfigurations, ModuleConfigurationTools.OperatingSystemDefinitionReference, ModuleManager, true);
             IOsCounter systemTimer = osConfig == null ? null : OperatingSystemModuleConfigurator.DetermineSystemCounter(osConfig);
 
             // The time stamp ticks and unit are only set when the system timer has a known
@@ -175,7 +175,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         public void DetermineEventChannelsAndMeasurementRasters()
         {
             var osConfig =
-                ModuleConfigurationTools.GetModuleConfiguration<IOs>(ModuleConfigurations, "/torneTec_Sim/Os", ModuleManager, true);
+                ModuleConfigurationTools.GetModuleConfiguration<IOs>(ModuleConfigurations, ModuleConfigurationTools.OperatingSystemDefinitionReference, ModuleManager, true);
             IDsXCP xcpService = ModuleConfiguration;
 
     #region Parameter validation
