@@ -44,8 +44,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal {
                 throw new BuildDataImporterException(Resources.BuildDataImporterPart_CreateImportOrder_InvalidDirectory, exception);
             }
             
-            IImportOrder result = new ImportOrder(workingDirectory);
-            return result;
+            return new ImportOrder(workingDirectory);
 		}
 
 	}

@@ -78,7 +78,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ImportSteps
 			var workingDirectory = Owner.WorkingDirectory;
             // Collects container messages while forwarding them, so the later checks can stop the
             // import on any error.
-            var invoker = new ContainerErrorMessageDelegate(message =>
+            var messageHandler = new ContainerErrorMessageDelegate(message =>
             {
                 rawMessages.Add(message);
                 new AdapterMessage(message).Submit();
@@ -90,10 +90,10 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ImportSteps
 				// working directory before reading.
 				if (string.Equals(Path.GetExtension(this.FileName), CompressedCatalogFileExtension,
 					StringComparison.InvariantCultureIgnoreCase)) {
-						var extractor = new ZipContainerExtractor(this.FileName, invoker);
+						var extractor = new ZipContainerExtractor(this.FileName, messageHandler);
 						containerReader = extractor.ExtractAll(workingDirectory);
 				}else {
-                    containerReader = ContainerReader.CreateContainerReaderInstance(this.FileName, invoker);
+                    containerReader = ContainerReader.CreateContainerReaderInstance(this.FileName, messageHandler);
                 }
 
 			}
@@ -172,10 +172,8 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ImportSteps
 			if (string.Equals(containerFileInformation.Category, BswCodeFile, StringComparison.InvariantCultureIgnoreCase)) {
 				result.ApplicationFrameFiles.Add(new CodeFileDescriptor(containerFileInformation.Fullname));
 			} else if (string.Equals(containerFileInformation.Category, IgnoredBswCodeFile, StringComparison.InvariantCultureIgnoreCase)) {
-				{
-					var fileName = Path.GetFileName(containerFileInformation.Fullname);
-					new StandardCodeBswFileIgnoredMessage(fileName, IgnoredBswCodeFile).Submit();
-				}
+				var fileName = Path.GetFileName(containerFileInformation.Fullname);
+				new StandardCodeBswFileIgnoredMessage(fileName, IgnoredBswCodeFile).Submit();
 			} else if (string.Equals(containerFileInformation.Category, ApplicationCodeFile, StringComparison.InvariantCultureIgnoreCase)) {
 				result.ApplicationFiles.Add(new CodeFileDescriptor(containerFileInformation.Fullname));
 			} else if (string.Equals(containerFileInformation.Category, TornetecBswConfigFile, StringComparison.InvariantCultureIgnoreCase)) {
@@ -267,20 +265,16 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ImportSteps
 					// The stored resource is Base64 of ASCII XML holding the RSA public key; only
 					// the public parameters are exported for verification.
 					if (this.verificationObject != null && this.verificationObject.Any()) {
-						string sConvertString = this.verificationObject;
-				    
-				        var dataBytes2 = Convert.FromBase64String(sConvertString);
-						var signatureAsBase64String2 = System.Text.Encoding.ASCII.GetString(dataBytes2);
+						var keyBytes = Convert.FromBase64String(this.verificationObject);
+						var keyXml = System.Text.Encoding.ASCII.GetString(keyBytes);
 
 						var rsaProvider = new RSACryptoServiceProvider();
-						rsaProvider.FromXmlString(signatureAsBase64String2);
+						rsaProvider.FromXmlString(keyXml);
 
 						var rsaParameters = rsaProvider.ExportParameters(false);
 
 						if (this.currentImportObject.GetSecurityInformation(rsaParameters)) {
-							{
-								currentResult.DataSource = ImportDataSource.SignedContainer;
-							}
+							currentResult.DataSource = ImportDataSource.SignedContainer;
 						}else {
 							// A failed check is reported but does not abort the import.
 							new ContainerOriginDeterminationFailedMessage().Submit();
@@ -336,17 +330,15 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ImportSteps
 			currentResult.GenerationDate = DateTime.Now;
 			currentResult.Description = string.Empty;
 
-			{
-				var containerGuidString = this.currentImportObject.GetContainerGuid();
-				Guid containerGuid;
+			var containerGuidString = this.currentImportObject.GetContainerGuid();
+			Guid containerGuid;
 
-				// A container id that does not parse leaves UniqueId at Guid.Empty.
-				if (Guid.TryParse(containerGuidString, out containerGuid)) {
-					currentResult.UniqueId = containerGuid;
-				}
-
-				currentResult.Name = this.currentImportObject.GetContainerShortName();
+			// A container id that does not parse leaves UniqueId at Guid.Empty.
+			if (Guid.TryParse(containerGuidString, out containerGuid)) {
+				currentResult.UniqueId = containerGuid;
 			}
+
+			currentResult.Name = this.currentImportObject.GetContainerShortName();
 		}
 
 	}

@@ -93,8 +93,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ImportSteps
 
         protected override void StartImportInternal()
         {
-            var smiImportStartedText = new SmiImportStartedMessage();
-            smiImportStartedText.Submit();
+            new SmiImportStartedMessage().Submit();
 
             // Cleared up front so that an early return or a parse failure never leaves the parser
             // data of an earlier run for UpdateModuleConfigurationsInternal.
@@ -378,16 +377,12 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ImportSteps
                 return;
             }
 
-            const string mdExtension = ModelDeskInformationFileExtension;
-
             var directory = Path.GetDirectoryName(FileName) ?? string.Empty;
             // The ModelDesk file must sit next to the SMI file with the same base name, for
             // example "Model.smi" with "Model.xml", copied as "Model.mdxml".
             var fileName = Path.GetFileNameWithoutExtension(FileName) ?? currentImportObjectParser.ModelName;
 
-            const string mdxmlExtension = InternalModelDeskInformationFileExtension;
-
-            var importedMdFileName = fileName + mdExtension;
+            var importedMdFileName = fileName + ModelDeskInformationFileExtension;
             var fullImportedMdFilePath = Path.Combine(directory, importedMdFileName);
             // A missing ModelDesk file gives a message but does not stop the import.
             if (!File.Exists(fullImportedMdFilePath))
@@ -396,7 +391,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ImportSteps
                 return;
             }
 
-            var modelDeskFileName = fileName + mdxmlExtension;
+            var modelDeskFileName = fileName + InternalModelDeskInformationFileExtension;
             var targetMdFilePath = Path.Combine(Owner.WorkingDirectory, modelDeskFileName);
 
             // overwrite existing MDXML file with imported file
@@ -444,8 +439,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ImportSteps
             {
                 foreach (var error in parser.ErrorMessages)
                 {
-                    var errorText = new SmiImportErrorMessage(error);
-                    errorText.Submit();
+                    new SmiImportErrorMessage(error).Submit();
                 }
             }
 
@@ -453,8 +447,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ImportSteps
             {
                 foreach (var warning in parser.WarningMessages)
                 {
-                    var warningText = new SmiImportWarningMessage(warning);
-                    warningText.Submit();
+                    new SmiImportWarningMessage(warning).Submit();
                 }
             }
 

@@ -161,9 +161,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         {
             if (!ValidMimeTypes.Contains(mimeType))
             {
-                UnsupportedModuleConfigurationMessage unsupportedModuleConfigurationMessage
-                    = new UnsupportedModuleConfigurationMessage(mimeType);
-                unsupportedModuleConfigurationMessage.Submit();
+                new UnsupportedModuleConfigurationMessage(mimeType).Submit();
             }
 
             // A second document for the same content type replaces the first.

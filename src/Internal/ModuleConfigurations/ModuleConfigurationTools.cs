@@ -84,22 +84,17 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                             // message is submitted so the user sees one.
                             if (moduleInstance.ImportExportResult.Errors == 0)
                             {
-                                ModuleConfigurationImportFailedMessage moduleConfigurationImportFailedMessage
-                                    = new ModuleConfigurationImportFailedMessage(moduleInstance.DefinitionReference);
-                                moduleConfigurationImportFailedMessage.Submit();
+                                new ModuleConfigurationImportFailedMessage(moduleInstance.DefinitionReference).Submit();
                             }
 
                             foreach (IMessage message in moduleInstance.ImportExportResult.Messages)
                             {
-                                AdapterMessage adapterMessage = new AdapterMessage(message);
-                                adapterMessage.Submit();
+                                new AdapterMessage(message).Submit();
                             }
                         }
                         else
                         {
-                            ModuleConfigurationImportFailureMessage moduleConfigurationImportFailureMessage
-                                = new ModuleConfigurationImportFailureMessage(definitionReference);
-                            moduleConfigurationImportFailureMessage.Submit();
+                            new ModuleConfigurationImportFailureMessage(definitionReference).Submit();
                         }
 
                         throw new BuildDataImporterException(Properties.Resources.ModuleConfigurationTools_ImportModule_ModuleImportFailed);
@@ -277,17 +272,13 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         internal static string GetModuleConfigurationNameFromDefinitionReference(
             string definitionReference)
         {
-            var tuple = GetModuleConfigurationNamespaceAndNameFromDefinitionReference(definitionReference);
-
-            return tuple.Item2;
+            return GetModuleConfigurationNamespaceAndNameFromDefinitionReference(definitionReference).Item2;
         }
 
         internal static string GetModuleConfigurationNamespaceFromDefinitionReference(
             string definitionReference)
         {
-            var tuple = GetModuleConfigurationNamespaceAndNameFromDefinitionReference(definitionReference);
-
-            return tuple.Item1;
+            return GetModuleConfigurationNamespaceAndNameFromDefinitionReference(definitionReference).Item1;
         }
 
         internal static string DetermineAutosarVersion(Module moduleWrapper)
@@ -297,8 +288,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                 return string.Empty;
             }
 
-            var autosarVersion = GetAutosarVersionFromXmlNamespace(moduleWrapper.NamespaceURI);
-            return autosarVersion;
+            return GetAutosarVersionFromXmlNamespace(moduleWrapper.NamespaceURI);
         }
 
         /// <summary>
@@ -309,18 +299,13 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         {
             if (!File.Exists(definitionFilename))
             {
-                AutosarDefinitionFileNotFoundMessage fileNotFoundMessage
-                    = new AutosarDefinitionFileNotFoundMessage(definitionFilename);
-                string msg = OffSimMessageForwarder.Submit(fileNotFoundMessage);
-                throw new FileNotFoundException(msg);
+                throw new FileNotFoundException(OffSimMessageForwarder.Submit(new AutosarDefinitionFileNotFoundMessage(definitionFilename)));
             }
 
             var definitions = WrapperGenerator.GetModules(definitionFilename);
             if (definitions.ContainsKey(definitionReference))
             {
-                var definitionNode = definitions[definitionReference];
-                var autosarVersion = GetAutosarVersionFromXmlNamespace(definitionNode.NamespaceURI);
-                return autosarVersion;
+                return GetAutosarVersionFromXmlNamespace(definitions[definitionReference].NamespaceURI);
             }
 
             return string.Empty;
@@ -334,9 +319,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             }
 
             // The version is the last slash-separated segment of the XML namespace.
-            string[] nsParts = xmlNamespace.Split(ArNamespaceSeparator);
-            string version = nsParts.Last();
-            return version;
+            return xmlNamespace.Split(ArNamespaceSeparator).Last();
         }
 
         private static Tuple<string, string> GetModuleConfigurationNamespaceAndNameFromDefinitionReference(
@@ -358,8 +341,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                 }
             }
 
-            var tuple = new Tuple<string, string>(moduleNamespace, moduleName);
-            return tuple;
+            return new Tuple<string, string>(moduleNamespace, moduleName);
         }
 
         private static bool HasMessageListErrors(IEnumerable<IMessage> messages)

@@ -333,10 +333,8 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             var nanoSecondDurations = new ulong[durations.GetLength(0)];
 
             uint i = 0;
-            foreach (double d in durations)
+            foreach (double duration in durations)
             {
-                var duration = d;
-
                 if (!double.IsNaN(duration) && duration > 0)
                 {
                     // round to nanoseconds
@@ -365,10 +363,8 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                 tickDuration = greatestCommonDivisor * 1.0E-09;
 
                 uint j = 0;
-                foreach (double d in durations)
+                foreach (double duration in durations)
                 {
-                    var duration = d;
-
                     if (!double.IsNaN(duration))
                     {
                         ulong cycleTime = nanoSecondDurations[j] / greatestCommonDivisor;

@@ -332,8 +332,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                 IDsSimFramePortTypeVector newChoice = port.DsSimFramePortTypeSettings.DsSimFramePortTypeVector.AddNew(name + "PortSettings");
                 foreach (double initialValue in initialValues)
                 {
-                    double value = (double)initialValue;                    
-                    newChoice.DsSimFramePortTypeVectorInitialValue.Add(value);
+                    newChoice.DsSimFramePortTypeVectorInitialValue.Add(initialValue);
                 }
 
                 // The array size comes from the number of values given, and the running count

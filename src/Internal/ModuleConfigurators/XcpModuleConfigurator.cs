@@ -508,7 +508,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
 
             double counterOffSet = 1;
 
-            if ((object)osCounterContainer != systemTimer)
+            if (osCounterContainer != systemTimer)
             {
                 counterOffSet = GetCounterOffSet(osCounterContainer, systemTimer);
 
@@ -713,7 +713,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
 
                             // Identity comparison: the reference must resolve to this very task
                             // object.
-                            if (activateTask != null && (object)activateTask == osTaskContainer)
+                            if (activateTask != null && activateTask == osTaskContainer)
                             {
                                 cycleTime = GetAlarmCycleTime(alarm, osCounterContainer);
 
@@ -773,7 +773,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                         {
                             var activateTask = this.ModuleManager.GetReferenceTarget(taskActivation.OsScheduleTableActivateTaskRef) as IOsTask;
 
-                            if (activateTask != null && (object)activateTask == osTaskContainer)
+                            if (activateTask != null && activateTask == osTaskContainer)
                             {
                                 cycleTime = GetScheduleTableCycleTime(osScheduleTable, osTaskContainer, osCounterContainer);
 
@@ -824,15 +824,14 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                         var activateTask = ModuleManager.GetReferenceTarget(
                             taskActivation.OsScheduleTableActivateTaskRef) as IOsTask;
 
-                        if (activateTask != null && (object)activateTask == osTaskContainer)
+                        if (activateTask != null && activateTask == osTaskContainer)
                         {
                             ++expiryPointsUsingTask;
 
                             // a task should not be used more than once within one table
                             if (expiryPointsUsingTask > 1)
                             {
-                                double actualCycleTime = 0;
-                                return actualCycleTime;
+                                return 0;
                             }
                         }
                     }
