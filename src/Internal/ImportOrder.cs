@@ -134,7 +134,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal
             // The sort is deferred, so each later stage re-sorts the step list; the stages still
             // see the same order because the priority of a step depends only on its type. OrderBy
             // is stable, so steps of equal priority keep the order in which they were added.
-            IEnumerable<IImportStep> orderedSteps = this.Steps.OrderBy(this.PrioryStep);
+            IEnumerable<IImportStep> orderedSteps = this.Steps.OrderBy(this.GetStepPriority);
             // Every step is validated before any step runs, so a bad input fails the import before
             // any data is changed.
             ValidateStepInput(orderedSteps);
@@ -396,7 +396,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal
             result.Add(
                ModuleConfigurationTools.GetModuleConfiguration<IDsIdBusIf>(
                   configurations,
-                  ModuleConfigurationPool.DsIdBusIdIdentifier,
+                  ModuleConfigurationPool.DsIdBusIfIdentifier,
                   moduleManager) as Module);
          }
 
@@ -601,7 +601,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal
       /// <returns>
       /// Zero indicates the highest priority.
       /// </returns>
-      private byte PrioryStep(IImportStep stepToWeight)
+      private byte GetStepPriority(IImportStep stepToWeight)
       {
          if (stepToWeight == null)
          {

@@ -78,7 +78,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             // platform-essential startup functions.
             foreach (string element in lifecycleMakePackage.InitializationFunctions)
             {
-                simFrameConfigurator.AppendCustomFunction(element, Internal.ModuleConfigurationInterfaces.EnumDsSimFrameLifecyclephase.PreInitialize);
+                simFrameConfigurator.AppendCustomFunction(element, EnumDsSimFrameLifecyclephase.PreInitialize);
             }
 
             foreach (var elementPair in lifecycleMakePackage.StartupFunctions)
@@ -116,7 +116,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                         {
                             foreach (var element in elementPair.Value)
                             {
-                                simFrameConfigurator.AppendCustomFunction(element, Internal.ModuleConfigurationInterfaces.EnumDsSimFrameLifecyclephase.AfterStartup);
+                                simFrameConfigurator.AppendCustomFunction(element, EnumDsSimFrameLifecyclephase.AfterStartup);
                             }
 
                             break;
@@ -126,7 +126,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
 
             foreach (string element in lifecycleMakePackage.TerminateFunction)
             {
-                simFrameConfigurator.AppendCustomFunction(element, Internal.ModuleConfigurationInterfaces.EnumDsSimFrameLifecyclephase.AfterShutdown);
+                simFrameConfigurator.AppendCustomFunction(element, EnumDsSimFrameLifecyclephase.AfterShutdown);
             }
 
             simFrameConfigurator.UpdateConfigurationPermanently();

@@ -32,7 +32,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         internal const string DsSimFrameNamespace = ModuleConfigurationTools.SimulationFrameConfigurationMimeType;
         internal const string DsSimFrameIdentifier = ModuleConfigurationTools.SimulationFrameConfigurationDefinitionReference;
         internal const string DsIdBusIfNamespace = ModuleConfigurationTools.IdealizedBusSimulationMimeType;
-        internal const string DsIdBusIdIdentifier = ModuleConfigurationTools.IdealizedBusSimulationDefinitionReference;
+        internal const string DsIdBusIfIdentifier = ModuleConfigurationTools.IdealizedBusSimulationDefinitionReference;
 
         private static readonly object syncroot = new object();
         private static IModuleConfigurationPool instance;

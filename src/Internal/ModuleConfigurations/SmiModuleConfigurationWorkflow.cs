@@ -9,7 +9,7 @@ using torneTec.Veos.Common.Libraries.BuilderTypes.Build;
 namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfigurations
 {
     /// <summary>
-    /// Represents the <see cref="ModuleConfigurationWorkflow"/> for module configurations obtained from SMIs.
+    /// Represents the <see cref="ModuleConfigurationWorkflowBase"/> for module configurations obtained from SMIs.
     /// </summary>
     internal class SmiModuleConfigurationWorkflow : ModuleConfigurationWorkflowBase
     {
@@ -26,7 +26,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         /// <summary>
         /// Contains the configuration dataset from the SMI Handler.
         /// </summary>
-        private readonly torneTec.Veos.Common.Libraries.SmiHandler.Configuration.ISmiHandlerConfiguration handlerResult;
+        private readonly ISmiHandlerConfiguration handlerResult;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="SmiModuleConfigurationWorkflow"/> class.
@@ -180,20 +180,20 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         /// <param name="moduleConfigurations">A container containing all module configurations.</param>
         private void ConfigureSmartFeatureManagers(IModuleConfigurationPool moduleConfigurations)
         {
-            bool autoTraceEnableRemoved = handlerResult.DaqType == DaqType.AutoTrace;
+            bool autoTraceEnabled = handlerResult.DaqType == DaqType.AutoTrace;
 
             // A feature manager configuration is only written when memory diagnostics, runtime
             // tracing or automatic tracing is in use; otherwise any stored configuration stays
             // untouched.
-            bool requiresSfmConfiguration = (parserResult.EnableMd || parserResult.EnableRtt) || autoTraceEnableRemoved;
+            bool requiresSfmConfiguration = (parserResult.EnableMd || parserResult.EnableRtt) || autoTraceEnabled;
 
             if (requiresSfmConfiguration)
             {
-                SmartFeatureManagerModuleConfigurator iModule = new SmartFeatureManagerModuleConfigurator(moduleConfigurations);
+                SmartFeatureManagerModuleConfigurator smartFeatureManagerModule = new SmartFeatureManagerModuleConfigurator(moduleConfigurations);
 
-                iModule.ApplyConfiguration(parserResult.EnableRtt, autoTraceEnableRemoved, parserResult.EnableMd);
+                smartFeatureManagerModule.ApplyConfiguration(parserResult.EnableRtt, autoTraceEnabled, parserResult.EnableMd);
 
-                iModule.UpdateConfigurationPermanently();
+                smartFeatureManagerModule.UpdateConfigurationPermanently();
             }
         }
 

@@ -174,10 +174,10 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             IDsSimFrame simulationFrame = this.ModuleConfiguration;
             // Every call adds another entry named "PilPlatform". Earlier entries are not reused or
             // replaced.
-            IDsSimFramePilSimulation newPilSimualtionSettings = simulationFrame.DsSimFrameGeneral.DsSimFramePilSimulation.AddNew("PilPlatform");
-            newPilSimualtionSettings.DsSimFramePilTargetBoard = platform;
-            newPilSimualtionSettings.DsSimFramePilSerialPortId = comPort;
-            newPilSimualtionSettings.DsSimFramePilSerialBaudRate = targetBaudRate;
+            IDsSimFramePilSimulation newPilSimulationSettings = simulationFrame.DsSimFrameGeneral.DsSimFramePilSimulation.AddNew("PilPlatform");
+            newPilSimulationSettings.DsSimFramePilTargetBoard = platform;
+            newPilSimulationSettings.DsSimFramePilSerialPortId = comPort;
+            newPilSimulationSettings.DsSimFramePilSerialBaudRate = targetBaudRate;
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
 
             // The result is true when a duplicate signal name was found. With duplicates, ports
             // are named after block and signal. Without duplicates, the bare signal name is used.
-            bool signalNamesUnique = SimulationFrameModuleConfigurator.CheckDapSignalNameUniqueness(dataAccessPoints);
+            bool signalNamesDuplicated = HasDuplicateDapSignalNames(dataAccessPoints);
 
             foreach (IDapContext context in dataAccessPoints.DapContext)
             {
@@ -208,7 +208,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                         foreach (IDapSignal signal in block.DapSignal)
                         {
                             string portName;
-                            if (signalNamesUnique)
+                            if (signalNamesDuplicated)
                             {
                                 portName = this.GetPortNameFromDapSignal(block, signal);
                             }
@@ -350,16 +350,16 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         /// </summary>
         /// <param name="dataAccessPoints">The Data Access Point module.</param>
         /// <returns>The boolean value true or false.</returns>
-        private static bool CheckDapSignalNameUniqueness(IDap dataAccessPoints)
+        private static bool HasDuplicateDapSignalNames(IDap dataAccessPoints)
         {
             // The first repeated name across all contexts, groups and blocks ends the scan with
             // true. The method returns false only when every name is distinct.
             IList<string> signalNameList = new List<string>();
             foreach (IDapContext context in dataAccessPoints.DapContext)
             {
-                foreach (var btblock in context.DapGroup)
+                foreach (var group in context.DapGroup)
                 {
-                    foreach (var block in btblock.DapBlock)
+                    foreach (var block in group.DapBlock)
                     {
                         foreach (var signal in block.DapSignal)
                         {
@@ -383,24 +383,24 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         /// <summary>
         /// Converts from bits to bytes.
         /// </summary>
-        /// <param name="byteSize">
+        /// <param name="bitSize">
         /// The number of bits which have to be converted.
         /// </param>
         /// <returns>
         /// The number of bytes
         /// </returns>
-        private long ConvertBitsToBytes(long byteSize)
+        private long ConvertBitsToBytes(long bitSize)
         {
             // This rounds up to whole bytes. For example, 13 bits gives 13 / 8 = 1, plus 1 for the
             // remainder, so 2 bytes. A negative input is made positive first, so -13 gives 1 + 1 =
             // 2.
-            long result = byteSize / 8;
-            if (byteSize < 0)
+            long result = bitSize / 8;
+            if (bitSize < 0)
             {
                 result *= -1;
             }
 
-            if (byteSize % 8 != 0)
+            if (bitSize % 8 != 0)
             {
                 result++;
             }

@@ -51,10 +51,10 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
             // The three flags are overwritten on every call, with nothing merged from earlier
             // values. Each argument maps to its own setting, and the order of the arguments
             // differs from the order of the assignments.
-            IDsSFMC smfcConfiguration = this.ModuleConfiguration;
-            smfcConfiguration.DsSFMCGeneral.DsSFMCDataAcquisition = daqSupport;
-            smfcConfiguration.DsSFMCGeneral.DsSFMCMotionServiceSupport = motionManagerSupport;
-            smfcConfiguration.DsSFMCGeneral.DsSFMCRealTimeTestingSupport = dsRttSupport;
+            IDsSFMC sfmcConfiguration = this.ModuleConfiguration;
+            sfmcConfiguration.DsSFMCGeneral.DsSFMCDataAcquisition = daqSupport;
+            sfmcConfiguration.DsSFMCGeneral.DsSFMCMotionServiceSupport = motionManagerSupport;
+            sfmcConfiguration.DsSFMCGeneral.DsSFMCRealTimeTestingSupport = dsRttSupport;
         }
 
         #endregion

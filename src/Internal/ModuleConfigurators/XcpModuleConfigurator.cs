@@ -529,7 +529,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
         /// <param name="parameters">The parameter container.</param>
         /// <param name="defaultAppMode">The default application mode.</param>
         /// <returns><c>true</c> if the specified container is valid; otherwise, <c>false</c>.</returns>
-        private bool CanUseTaskReferee(IParameters<string> parameters, IOsAppMode defaultAppMode)
+        private bool ReferencesAppMode(IParameters<string> parameters, IOsAppMode defaultAppMode)
         {
             // Returns true as soon as any referenced app mode resolves to the default mode. An
             // empty reference list returns false.
@@ -692,7 +692,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                     if (autostart.OsAlarmCycleTime > 0)
                     {
                         // Examine if the autostart is triggered in default application mode.
-                        hasCorrectAppMode = CanUseTaskReferee(autostart.OsAlarmAppModeRef, defaultAppMode);
+                        hasCorrectAppMode = ReferencesAppMode(autostart.OsAlarmAppModeRef, defaultAppMode);
                     }
                     else
                     {
@@ -754,7 +754,7 @@ namespace torneTec.Veos.Common.Components.BuildDataImporter.Internal.ModuleConfi
                     if (osScheduleTable.OsScheduleTableRepeating && osScheduleTable.OsScheduleTableDuration > 0.0)
                     {
                         // Examine if the table should be autostarted in default app mode
-                        hasCorrectAppMode = this.CanUseTaskReferee(autostart.OsScheduleTableAppModeRef, defaultAppMode);
+                        hasCorrectAppMode = this.ReferencesAppMode(autostart.OsScheduleTableAppModeRef, defaultAppMode);
                     }
                     else
                     {
